@@ -1,0 +1,157 @@
+using System;
+using UnityEngine;
+
+
+
+
+/// <summary>
+/// внутреннее состояние интов
+/// </summary> 
+[Serializable]
+public class DataSave
+{
+    /// <summary>
+    /// текущая сюжетная последовательность
+    /// </summary>
+    public int plotPonit;
+    /// <summary>
+    /// текущая сцена
+    /// </summary>
+    public int curScene;
+    /// <summary>
+    /// 构造方法
+    /// </summary>
+    public DataSave()
+    {
+        // A plot point of 0 means no progress has been made, and hasData is false.
+        plotPonit = 0;
+        curScene = 1;
+        // 初始化保存的内容
+    }
+    /// <summary>
+    /// 保存当前的步骤
+    /// </summary>
+    public void SetPlotPoint(int _plotPonit)
+    {
+        plotPonit = _plotPonit;
+    }
+
+    /// <summary>
+    /// Нужно ли начинать сохранение?
+    /// </summary>
+    public bool hasData
+    {
+        get
+        {
+            // Progress counts as saved only once the plot point has moved past 0.
+            return plotPonit > 0;
+        }
+    }
+}
+
+
+
+/// <summary>
+/// 数据保存组件类
+/// </summary>
+[DisallowMultipleComponent]
+[AddComponentMenu("Game Framework/Data Save")]
+public class DataSaveComponent : GameFrameworkComponent
+{
+    [SerializeField]
+    public DataSave m_dateSave;
+
+    /// <summary>
+    /// 从手机文件加载数据
+    /// </summary>
+    public void Load()
+    {
+        try
+        {
+
+            string player_data_json = PlayerPrefs.GetString("PlayerData");
+            Debug.Log("-------------LoadPlayer------------\n" + player_data_json);
+            // An empty or missing save goes through the catch below, so it gets the same fresh
+            // DataSave as a parse failure.
+            if (string.IsNullOrEmpty(player_data_json))
+            {
+
+                m_dateSave = new DataSave();
+                throw new Exception("player_data is empty");
+            }
+
+            // If the JSON is malformed, FromJson throws, and the catch below resets to a new save.
+            m_dateSave = JsonUtility.FromJson<DataSave>(player_data_json);
+        }
+        catch (Exception e)
+        {
+            Debug.LogWarning("--------------LoadPlayer Exception--------" + e.Message);
+
+            m_dateSave = new DataSave();
+        }
+    }
+
+    /// <summary>
+    /// 保存当前的数据信息
+    /// </summary>
+    public void Save()
+    {
+        // Nothing is written until Load or NewGame has made a DataSave.
+        if (m_dateSave == null)
+        {
+            return;
+        }
+        string player_data_json = JsonUtility.ToJson(m_dateSave);
+        Debug.Log("--------SavePlayer_data----------\n" + player_data_json);
+
+        PlayerPrefs.SetString("PlayerData", player_data_json);
+        // Flushes to disk at once, so progress is kept even if the app is killed without a normal
+        // quit.
+        PlayerPrefs.Save();
+    }
+
+
+    /// <summary>
+    /// 開啟新的游戏
+    /// </summary>
+    public void NewGame()
+    {
+        m_dateSave = new DataSave();
+        Save();
+    }
+
+
+    /// <summary>
+    /// Нужно ли начинать сохранение? 
+    /// </summary>
+    public bool HasData()
+    {
+        // Throws if called before Load has run.
+        return m_dateSave.hasData;
+    }
+
+    /// <summary>
+    /// 设置剧情点
+    /// </summary>
+    public void SetPlotPoint(int _plotPoint)
+    {
+        m_dateSave.SetPlotPoint(_plotPoint);
+        // Every change to the plot point is written to storage straight away.
+        Save();
+    }
+    /// <summary>
+    /// 获取剧情点
+    /// </summary>
+    public int GetPlotPoint()
+    {
+        return m_dateSave.plotPonit;
+    }
+
+    /// <summary>
+    /// 应用程序退出时调用
+    /// </summary>
+    private void OnApplicationQuit()
+    {
+        Save();
+    }
+}

@@ -1,0 +1,77 @@
+using Cinemachine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ItemPlot : MonoBehaviour
+{
+    public Animator anim;
+    public Transform plotPos;
+    public List<Transform> paths;
+    public Action plotCompleteAction;
+    public float speed;
+    public int index;
+
+    /// <summary>
+    /// Advances the camera target one path point per call; the last segment runs at half speed.
+    /// </summary>
+    private IEnumerator OnPloting(float _delay)
+    {
+        if (paths == null)
+        {
+            yield break;
+        }
+        if (index >= paths.Count)
+        {
+            yield break;
+        }
+        // Index is incremented before use, so a call when index is Count-1 reads past the list.
+        index++;
+        //到终点时速度变慢
+        if (index == paths.Count - 1)
+        {
+            speed /= 2;
+        }
+        Vector3 dir = paths[index].localPosition - plotPos.localPosition;
+        // Direction is per-axis sign, so diagonal moves travel at about 1.41 times speed and may
+        // overshoot the 0.005 threshold.
+        dir = new Vector2(dir.x == 0 ? 0 : (dir.x > 0 ? 1 : -1), dir.y == 0 ? 0 : (dir.y > 0 ? 1 : -1));
+        yield return new WaitForSeconds(_delay);
+        anim.SetTrigger("on");
+        while ((plotPos.localPosition - paths[index].localPosition).sqrMagnitude > 0.005)
+        {
+            plotPos.localPosition += dir * speed * Time.deltaTime;
+            yield return null;
+        }
+        plotPos.localPosition = paths[index].localPosition;
+        //继续等待
+        yield return new WaitForSeconds(1);
+        if (index == paths.Count - 1)
+        {
+            OnPlotComplete();
+        }
+    }
+
+    /// <summary>
+    /// Places the camera target on the first path point and makes the camera follow it.
+    /// </summary>
+    public void OnPlotInit(CinemachineVirtualCamera cm)
+    {
+        index = 0;
+        plotPos.localPosition = paths[index].localPosition;
+        cm.transform.localPosition = plotPos.position;
+        cm.Follow = plotPos;
+    }
+
+    public IEnumerator OnPlotStart()
+    {
+        yield return new WaitForSeconds(1);
+        anim.SetTrigger("on");
+    }
+
+    public void OnPlotComplete()
+    {
+        plotCompleteAction?.Invoke();
+    }
+}
