@@ -46,3 +46,7 @@ public class ChaptersPlot : MonoBehaviour {
         GameEntry.DataSave.SetPlotPoint(step);
     }
 }
+
+public enum PlotType {
+    scene,
+}

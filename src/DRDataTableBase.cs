@@ -8,7 +8,7 @@ public class DRDataTableBase
     /// <summary>
     /// 表list
     /// </summary>
-    public Dictionary<int, DataTableBase> list;
+    public Dictionary<int, DRDataTableBase> list;
 
     /// <summary>
     /// Looks the component up on every access rather than caching it.

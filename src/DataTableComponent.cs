@@ -11,14 +11,14 @@ public class DataTableComponent : GameFrameworkComponent
 {
     public enum DataType
     {
-        DRTest,
+        Test,
     }
 
     /// <summary>
     /// 数据表
     /// key 数据表名 item 具体表数据
     /// </summary>
-    public Dictionary<string, Dictionary<int, DataTableBase>> m_dataTable;
+    public Dictionary<string, Dictionary<int, DRDataTableBase>> m_dataTable;
 
     /// <summary>
     /// 重写Awake
@@ -26,7 +26,7 @@ public class DataTableComponent : GameFrameworkComponent
     protected override void Awake()
     {
         base.Awake();
-        m_dataTable = new Dictionary<string, Dictionary<int, DataTableBase>>();
+        m_dataTable = new Dictionary<string, Dictionary<int, DRDataTableBase>>();
         //获取DataType的所有成员 然后拼接成类名 然后实例化该类 利用反射调用该类的LoadDataTable方法
         foreach (var item in Enum.GetValues(typeof(DataType)))
         {
@@ -44,7 +44,7 @@ public class DataTableComponent : GameFrameworkComponent
     /// </summary>
     /// <param name="key">类型</param>
     /// <param name="dataTableBases">具体表数据</param>
-    public void AddDataTable(string key,Dictionary<int, DataTableBase> dataTableBases)
+    public void AddDataTable(string key,Dictionary<int, DRDataTableBase> dataTableBases)
     {
         // The first table registered under a key wins, and later adds with the same key are
         // ignored.
@@ -57,7 +57,7 @@ public class DataTableComponent : GameFrameworkComponent
     /// <summary>
     /// 获取数据表
     /// </summary>
-    public Dictionary<int, DataTableBase> GetDataTable(DataType type)
+    public Dictionary<int, DRDataTableBase> GetDataTable(DataType type)
     {
         // Tables are keyed by the enum member name. Returns null when that table was never added.
         string key= Enum.GetName(typeof(DataType), type);

@@ -11,4 +11,15 @@ public static class DictionaryExtension
         dict.TryGetValue(key, out var value);
         return value;
     }
+
+    /// <summary>
+    /// Calls the action with each key and value.
+    /// </summary>
+    public static void DicDoSomething<TKey, TValue>(this Dictionary<TKey, TValue> dict, System.Action<TKey, TValue> action)
+    {
+        foreach (var kv in dict)
+        {
+            action(kv.Key, kv.Value);
+        }
+    }
 }

@@ -22,13 +22,14 @@ public class GameText : Text
 
     public override string text
     {
-        // Keeps the raw value and current font size, and caches the converted string in
+        // Keeps the raw value and current font size, and shows the converted string, cached in
         // _realString.
         set
         {
             _lastText = value;
             _lastSize = fontSize;
             _realString = Parse(value);
+            base.text = _realString;
         }
     }
 

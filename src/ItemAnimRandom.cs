@@ -90,3 +90,10 @@ public class ItemAnimRandom : MonoBehaviour
         }
     }
 }
+
+[Serializable]
+public class AnimTrigger
+{
+    public string trigger;
+    public int blend;
+}

@@ -90,4 +90,15 @@ public static class ListExtension
 
         return list;
     }
+
+    /// <summary>
+    /// Calls the action with each element and its index.
+    /// </summary>
+    public static void ListDoSomething<T>(this IList<T> list, System.Action<T, int> action)
+    {
+        for (var i = 0; i < list.Count; i++)
+        {
+            action(list[i], i);
+        }
+    }
 }

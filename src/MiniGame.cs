@@ -20,3 +20,8 @@ public class MiniGame : MonoBehaviour
         UtilsGameObject.SetActive(game, false);
     }
 }
+
+public enum MiniGameType
+{
+    music,
+}

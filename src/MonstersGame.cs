@@ -320,3 +320,13 @@ public class MonstersGame : MiniGame
 		}
 	}
 }
+
+/// <summary>
+/// The three skills: indexes into playerEff and roleEff, and N of block "monsters_skill_N".
+/// </summary>
+public enum MonstersType
+{
+	skillA,
+	skillB,
+	skillC,
+}

@@ -98,6 +98,7 @@ public class PlayerController : MonoBehaviour
         if (controllerType != ControllerType.none)
         {
             ComputeVelocity();
+            DeepIdle();
         }
     }
 
@@ -442,4 +443,21 @@ public class PlayerController : MonoBehaviour
     }
 
 
+}
+
+public enum ControllerType
+{
+    none,
+    playerCanMove,
+    onlyLeft,
+    onlyRight,
+}
+
+public enum PlayerState
+{
+    idle,
+    run,
+    turn,
+    talk,
+    think,
 }

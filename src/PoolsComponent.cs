@@ -132,3 +132,9 @@ public class PoolsComponent : GameFrameworkComponent
         }
     }
 }
+
+public enum PoolsType
+{
+    music,
+    eff,
+}

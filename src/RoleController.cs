@@ -203,7 +203,7 @@ public class RoleController : MonoBehaviour
     /// Walks the NPC horizontally only, turning first when facing away; facing is read from
     /// localScale.x being exactly 1 or -1.
     /// </summary>
-    public IEnumerator MoveToPos(float speed, Vector3 targ, Action callBack)
+    public IEnumerator MoveToPos(float speed, Vector3 targ, Action callBack = null)
     {
         yield return new WaitForSeconds(0.1f);
         moveSpeed = speed;
@@ -240,4 +240,17 @@ public class RoleController : MonoBehaviour
         callBack?.Invoke();
     }
 
+}
+
+public enum RoleID
+{
+    lili,
+    muxi,
+}
+
+[Serializable]
+public class RandomSay
+{
+    public string say;
+    public int blend;
 }

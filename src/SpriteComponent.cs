@@ -40,3 +40,8 @@ public class SpriteComponent : GameFrameworkComponent
    
     
 }
+
+public enum AtlasType
+{
+    Common,
+}

@@ -121,3 +121,13 @@ public class UIComponent : GameFrameworkComponent
         return Instantiate(Resources.Load<GameObject>(path), CanvasTransform, false);
     }
 }
+
+/// <summary>
+/// Each name is also the Resources prefab path and the form's class name.
+/// </summary>
+public enum UIFormId
+{
+    UIMain,
+    UIGame,
+    UIEnd,
+}

@@ -1,0 +1,147 @@
+// Stand-in for Unity's Animator: parameters, and clips that the host gives it as the animator
+// controller's content. A clip is entered when its trigger fires, when its bool turns true, or on
+// enable for the default clip; it calls its animation events on the GameObject at their times.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Animator : Behaviour
+    {
+        [Serializable]
+        public class Clip
+        {
+            public string name;
+            public float length = 1;
+            public string enter;
+            public bool isDefault;
+            public bool loop;
+            public List<Event> events = new List<Event>();
+        }
+
+        [Serializable]
+        public class Event
+        {
+            public float time;
+            public string method;
+            public object argument;
+        }
+
+        [SerializeField]
+        private List<Clip> clips = new List<Clip>();
+        [NonSerialized]
+        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        [NonSerialized]
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        [NonSerialized]
+        readonly HashSet<string> triggers = new HashSet<string>();
+        [NonSerialized]
+        Clip current;
+        [NonSerialized]
+        float stateTime;
+        public float speed = 1;
+
+        /// <summary>
+        /// Adds a clip of the controller, with events as (time, method) or (time, method, argument).
+        /// </summary>
+        public Clip AddClip(string name, float length, string enter = null, params Event[] events)
+        {
+            var clip = new Clip { name = name, length = length, enter = enter, isDefault = enter == null };
+            clip.events.AddRange(events);
+            clips.Add(clip);
+            return clip;
+        }
+
+        public static Event At(float time, string method, object argument = null)
+        {
+            return new Event { time = time, method = method, argument = argument };
+        }
+
+        void OnEnable()
+        {
+            Clip first = clips.Find(c => c.isDefault);
+            Enter(first);
+        }
+
+        void Enter(Clip clip)
+        {
+            current = clip;
+            stateTime = 0;
+        }
+
+        public void SetFloat(string name, float value) { floats[name] = value; }
+        public float GetFloat(string name) { return floats.TryGetValue(name, out var v) ? v : 0; }
+        public bool GetBool(string name) { return bools.TryGetValue(name, out var v) && v; }
+
+        public void SetBool(string name, bool value)
+        {
+            bool was = GetBool(name);
+            bools[name] = value;
+            if (value && !was)
+            {
+                Clip clip = clips.Find(c => c.enter == name);
+                if (clip != null)
+                {
+                    Enter(clip);
+                }
+            }
+        }
+
+        public void SetTrigger(string name)
+        {
+            Clip clip = clips.Find(c => c.enter == name);
+            if (clip != null)
+            {
+                Enter(clip);
+            }
+            else
+            {
+                triggers.Add(name);
+            }
+        }
+
+        public void ResetTrigger(string name)
+        {
+            triggers.Remove(name);
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            float length = current == null ? 1 : current.length;
+            return new AnimatorStateInfo(current == null ? "" : current.name, length > 0 ? stateTime / length : 1);
+        }
+
+        internal void Step(float deltaTime)
+        {
+            float from = stateTime;
+            stateTime += deltaTime * speed;
+            Clip clip = current;
+            if (clip == null)
+            {
+                return;
+            }
+            foreach (var e in clip.events.ToArray())
+            {
+                if (e.time >= from && e.time < stateTime || e.time <= 0 && from == 0 && stateTime > 0)
+                {
+                    gameObject.SendMessage(e.method, e.argument, SendMessageOptions.DontRequireReceiver);
+                    if (current != clip)
+                    {
+                        return;
+                    }
+                }
+            }
+            if (stateTime >= clip.length && current == clip)
+            {
+                if (clip.loop)
+                {
+                    stateTime -= clip.length;
+                }
+                else if (!clip.isDefault)
+                {
+                    Enter(null);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,70 @@
+// Stand-in for Unity's AudioSource: plays without sound, its time running while it plays; each
+// start and stop is printed.
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop;
+        public bool playOnAwake;
+        public float volume = 1;
+        public float time;
+        [System.NonSerialized]
+        bool playing;
+
+        public bool isPlaying
+        {
+            get { return playing; }
+        }
+
+        public void Play()
+        {
+            if (clip == null)
+            {
+                return;
+            }
+            playing = true;
+            Host.Log("audio " + gameObject.name + ": play " + clip.name);
+        }
+
+        public void Pause()
+        {
+            playing = false;
+        }
+
+        public void UnPause()
+        {
+            Play();
+        }
+
+        public void Stop()
+        {
+            if (playing)
+            {
+                Host.Log("audio " + gameObject.name + ": stop " + clip.name);
+            }
+            playing = false;
+            time = 0;
+        }
+
+        internal void Step(float deltaTime)
+        {
+            if (!playing)
+            {
+                return;
+            }
+            time += deltaTime;
+            if (time >= clip.length)
+            {
+                if (loop && clip.length > 0)
+                {
+                    time -= clip.length;
+                }
+                else
+                {
+                    Stop();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's PointerEventData.
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData
+    {
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for Unity's immediate-mode GUI: a label is drawn nowhere.
+namespace UnityEngine
+{
+    public enum TextAnchor
+    {
+        UpperLeft,
+        MiddleCenter,
+    }
+
+    public static class GUI
+    {
+        public static void Label(Rect position, string text, GUIStyle style)
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for Unity's SpriteRenderer: its values are stored, nothing is drawn.
+namespace UnityEngine
+{
+    public class SpriteRenderer : Behaviour
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+        public int sortingOrder;
+        public int sortingLayerID;
+        public bool flipX;
+    }
+}
