@@ -33,7 +33,7 @@ namespace UnityEngine
         /// <summary>
         /// Forgets what was read, so the next call reads the file again.
         /// </summary>
-        internal static void Reload()
+        public static void Reload()
         {
             values = null;
         }
