@@ -202,7 +202,9 @@ namespace DG.Tweening
             {
                 return;
             }
-            Vector3 dir = PointAt(e + lookAhead) - pos;
+            // Near the end the direction is that of the path's last lookAhead stretch.
+            float from = Math.Min(e, 1f - lookAhead);
+            Vector3 dir = PointAt(from + lookAhead) - PointAt(from);
             if (dir.x != 0f || dir.y != 0f)
             {
                 Vector3 angles = transform.localEulerAngles;

@@ -59,12 +59,16 @@ namespace UnityEngine
 
         void OnEnable()
         {
-            Clip first = clips.Find(c => c.isDefault);
-            Enter(first);
+            current = null;
+            Enter(clips.Find(c => c.isDefault));
         }
 
         void Enter(Clip clip)
         {
+            if (clip != null && clip == current)
+            {
+                return;
+            }
             current = clip;
             stateTime = 0;
         }

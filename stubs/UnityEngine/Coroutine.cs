@@ -89,7 +89,18 @@ namespace UnityEngine
                     return;
                 }
                 IEnumerator top = stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (System.Exception e)
+                {
+                    done = true;
+                    Host.Error(e);
+                    return;
+                }
+                if (!more)
                 {
                     stack.Pop();
                     if (stack.Count == 0)

@@ -34,6 +34,14 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// Prints an exception and goes on, as Unity does with one thrown by a script.
+        /// </summary>
+        internal static void Error(Exception e)
+        {
+            Log("error: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
+        }
+
+        /// <summary>
         /// Drops every object, coroutine, tween, asset, setting and input, as a fresh start.
         /// </summary>
         public static void Reset()
@@ -97,6 +105,14 @@ namespace UnityEngine
         public static void Later(Action action)
         {
             later.Add(action);
+        }
+
+        /// <summary>
+        /// Every live object, active or not, in the order they were made.
+        /// </summary>
+        public static GameObject[] All()
+        {
+            return objects.ToArray();
         }
 
         public static void Key(KeyCode key, bool down)
@@ -262,7 +278,7 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                Error(e.InnerException);
             }
         }
 

@@ -10,6 +10,7 @@ namespace UnityEngine.Events
     {
         public Object target;
         public string method;
+        public object argument;
     }
 
     [Serializable]
@@ -17,9 +18,9 @@ namespace UnityEngine.Events
     {
         public List<PersistentCall> calls = new List<PersistentCall>();
 
-        public void AddPersistentListener(Object target, string method)
+        public void AddPersistentListener(Object target, string method, object argument = null)
         {
-            calls.Add(new PersistentCall { target = target, method = method });
+            calls.Add(new PersistentCall { target = target, method = method, argument = argument });
         }
 
         protected void InvokePersistent(object arg)
@@ -27,7 +28,7 @@ namespace UnityEngine.Events
             foreach (var call in calls.ToArray())
             {
                 var m = Host.FindMethod(call.target.GetType(), call.method);
-                m.Invoke(call.target, m.GetParameters().Length == 0 ? null : new[] { arg });
+                m.Invoke(call.target, m.GetParameters().Length == 0 ? null : new[] { call.argument ?? arg });
             }
         }
     }
