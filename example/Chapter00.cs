@@ -251,6 +251,7 @@ public static class Chapter00
         dove.plotPos = At(scene, "dovePos", 0, 0);
         dove.paths = new List<Transform> { At(scene, "path0", 0, 1), At(scene, "path1", 3, 1) };
         dove.speed = 1.5f;
+        plot.dove = dove;
     }
 
     static void Jiuloujie()
