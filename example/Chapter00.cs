@@ -144,7 +144,8 @@ public static class Chapter00
         Position(Node(scene.exits[0].transform, "inPos"), 1.5f, 0);
         if (index + 1 < scenes.Length)
         {
-            var exit = Exit(go.transform, "02", 9);
+            var exit = Exit(go.transform, "02", 9.4f);
+            Trigger(exit.gameObject, 1, 6);
             exit.canInteract = true;
             exit.canExit = true;
             exit.toSceneID = scenes[index + 1];
@@ -260,7 +261,7 @@ public static class Chapter00
         var scene = Scene(s);
         Plot<PlotJiuloujie>(s).exit = ExitOf(s);
         var item = At(scene, "item5", -4, -1.2f, typeof(SpriteRenderer));
-        Trigger(item.gameObject, 1, 3);
+        Trigger(item.gameObject, 2, 3);
         Prompt(item);
         Position(Node(item, "pos"), -0.8f, 0);
         var interact = item.gameObject.AddComponent<ItemInteract>();
@@ -269,6 +270,7 @@ public static class Chapter00
         interact.canInteract = true;
         Block("5", null, Control());
         var door = Exit(scene, "door2", 2);
+        Trigger(door.gameObject, 2, 3);
         door.canInteract = true;
         door.roleID = "2";
         door.startPart = "a";

@@ -56,13 +56,14 @@ public class GameText : Text
 
     /// <summary>
     /// Rebuilds the text by appending the plain text before each match, then its replacement. With
-    /// no matches, sb is left empty.
+    /// no matches, sb is left as it was.
     /// </summary>
     public void MatchRegex(MatchCollection mc, ref StringBuilder sb, string sourceString, TagMatch quadData)
     {
         var appendLength = 0;
         var sourceStringStartIndex = 0;
         var count = mc.Count;
+        if (count == 0) return;
 
         sb = new StringBuilder();
         for (int i = 0; i < count; i++)
