@@ -10,13 +10,6 @@ using Xunit;
 
 public class CameraUiSdkTests : Engine
 {
-    readonly List<string> lines = new List<string>();
-
-    public CameraUiSdkTests()
-    {
-        Host.Output = lines.Add;
-    }
-
     CameraComponent Camera()
     {
         Node("CM", null, typeof(CinemachineVirtualCamera), typeof(CinemachineFramingTransposer),

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -10,12 +11,16 @@ using Xunit;
 /// </summary>
 public abstract class Engine
 {
+    /// <summary>
+    /// The event lines printed during the test.
+    /// </summary>
+    protected readonly List<string> lines = new List<string>();
     protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + Guid.NewGuid() + ".json");
 
     protected Engine()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile);
-        Host.Output = line => { };
+        Host.Output = lines.Add;
         Host.Reset();
     }
 

@@ -10,13 +10,6 @@ using Xunit;
 
 public class ToolTests : Engine
 {
-    readonly List<string> lines = new List<string>();
-
-    public ToolTests()
-    {
-        Host.Output = lines.Add;
-    }
-
     /// <summary>
     /// Adds the object at a '/' path under root, making the missing parents on the way.
     /// </summary>
