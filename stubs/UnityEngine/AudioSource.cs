@@ -6,7 +6,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool playOnAwake;
         public float volume = 1;
         public float time;
         [System.NonSerialized]
@@ -30,11 +29,6 @@ namespace UnityEngine
         public void Pause()
         {
             playing = false;
-        }
-
-        public void UnPause()
-        {
-            Play();
         }
 
         public void Stop()

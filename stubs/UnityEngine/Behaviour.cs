@@ -27,10 +27,5 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return enabledValue && gameObject.activeInHierarchy; }
-        }
     }
 }

@@ -30,11 +30,6 @@ namespace UnityEngine
             set { gameObjectValue.name = value; }
         }
 
-        public string tag
-        {
-            get { return gameObjectValue.tag; }
-        }
-
         public T GetComponent<T>()
         {
             return gameObjectValue.GetComponent<T>();

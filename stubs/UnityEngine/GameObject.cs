@@ -18,7 +18,6 @@ namespace UnityEngine
         internal bool activeSelfValue = true;
         internal bool asset;
         public int layer;
-        public string tag = "Untagged";
 
         public GameObject() : this("New Game Object")
         {

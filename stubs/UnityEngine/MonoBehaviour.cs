@@ -33,32 +33,5 @@ namespace UnityEngine
                 }
             }
         }
-
-        public void StopAllCoroutines()
-        {
-            foreach (var c in Host.coroutines)
-            {
-                if (c.owner == this)
-                {
-                    c.done = true;
-                }
-            }
-        }
-
-        public void Invoke(string methodName, float time)
-        {
-            StartCoroutine(InvokeLater(methodName, time));
-        }
-
-        IEnumerator InvokeLater(string methodName, float time)
-        {
-            yield return new WaitForSeconds(time);
-            Host.Send(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
     }
 }

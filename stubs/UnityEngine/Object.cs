@@ -84,10 +84,6 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return Instantiate(original, null, false);

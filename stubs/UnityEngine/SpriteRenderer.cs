@@ -7,6 +7,5 @@ namespace UnityEngine
         public Color color = Color.white;
         public int sortingOrder;
         public int sortingLayerID;
-        public bool flipX;
     }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; } = 1f / 60f;
         public static float unscaledDeltaTime { get { return deltaTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeScale = 1;
         public static int frameCount { get; internal set; }
     }
 }

@@ -44,12 +44,6 @@ namespace UnityEngine
             set { localPositionValue = parentValue == null ? value : Divide(value - parentValue.position, parentValue.lossyScale); }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return localEulerAngles; }
-            set { localEulerAngles = value; }
-        }
-
         static Vector3 Divide(Vector3 a, Vector3 b)
         {
             return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
@@ -115,15 +109,6 @@ namespace UnityEngine
         public IEnumerator GetEnumerator()
         {
             return children.ToArray().GetEnumerator();
-        }
-
-        public void SetAsLastSibling()
-        {
-            if (parentValue != null)
-            {
-                parentValue.children.Remove(this);
-                parentValue.children.Add(this);
-            }
         }
 
         internal void CopyLocal(Transform source)

@@ -27,7 +27,6 @@ namespace UnityEngine
         public Vector2 velocity;
         public RigidbodyType2D bodyType;
         public RigidbodyConstraints2D constraints;
-        public float gravityScale = 1;
 
         internal void Step(float deltaTime)
         {
