@@ -306,10 +306,7 @@ public static class Chapter00
         {
             Block("1000001_" + id, null, Do<PlotXiaoxuelu>(path, p => p.OnPlotComplete()));
         }
-        // The bark comes before the line: its clip's event hands on the dog's plot step, which
-        // must not fire after this block has moved the plot on.
-        flow.AddBlock("1000001_05", Do<PlotXiaoxuelu>(path, p => p.OnDogBark()), new Say("(1000001_05)"),
-            Do<PlotXiaoxuelu>(path, p => p.OnPlotComplete()), new Call(f => f.GetComponent<FlowchartController>().OnFlowEnd()));
+        Block("1000001_05", null, Do<PlotXiaoxuelu>(path, p => p.OnDogBark()), Do<PlotXiaoxuelu>(path, p => p.OnPlotComplete()));
         Block("1000001_07", null, Do<PlotXiaoxuelu>(path, p => p.OnBicycle()), Do<PlotXiaoxuelu>(path, p => p.OnPlotComplete()));
         var lili = "Roles/" + RoleID.lili;
         Command talkDone = Do<RoleController>(lili, r => r.InteractComplete());

@@ -67,6 +67,7 @@ public class PlotXiaoxuelu : ScenePlot
                     dogComonpent.SetAnimTrigger("bark");
                     plotComplete = () =>
                     {
+                        dogComonpent.dogEvent.PlotComplete = null;
                         StartCoroutine(DelayRun(1.0f, () =>
                         {
                             dogComonpent.MoveToPos(0.8f, new Vector3(0.3f, -1.57f, 0), () =>
