@@ -1,9 +1,7 @@
 using System;
 using Cinemachine;
 using Doozy.Engine.UI;
-using Fungus;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
 using UnityEngine.UI;
@@ -195,7 +193,7 @@ public static class World
         return controller;
     }
 
-    static GameObject Form<T>(string name) where T : UIFormLogic
+    static GameObject Form(string name)
     {
         var form = Ui(null, name, typeof(CanvasGroup), typeof(UIView));
         foreach (var side in new[] { "LeftBorder", "RightBorder", "TopBorder", "BottomBorder" })
@@ -207,7 +205,7 @@ public static class World
 
     static GameObject BuildUIMain()
     {
-        var form = Form<UIMain>("UIMain");
+        var form = Form("UIMain");
         var logic = form.AddComponent<UIMain>();
         Ui(form.transform, "window");
         Button(form.transform, "window/btn/btn_play", logic, "OnNew");
@@ -225,7 +223,7 @@ public static class World
 
     static GameObject BuildUIGame()
     {
-        var form = Form<UIGame>("UIGame");
+        var form = Form("UIGame");
         var logic = form.AddComponent<UIGame>();
         Ui(form.transform, "JoyArea");
         Ui(form.transform, "Joystick", typeof(ETCJoystick));
@@ -237,7 +235,7 @@ public static class World
 
     static GameObject BuildUIEnd()
     {
-        var form = Form<UIEnd>("UIEnd");
+        var form = Form("UIEnd");
         var logic = form.AddComponent<UIEnd>();
         Ui(form.transform, "end/shadow", typeof(Image)).GetComponent<Image>().color = new Color(0, 0, 0, 0);
         Button(form.transform, "end/Image", logic, "End").GetComponent<Image>().color = new Color(1, 1, 1, 0);
