@@ -18,7 +18,6 @@ namespace DG.Tweening
         internal float duration;
         internal float delay;
         internal int loops = 1;
-        internal LoopType loopType = LoopType.Restart;
         internal Ease ease = Ease.OutQuad;
         internal AnimationCurve curve;
         internal TweenCallback onUpdate;
@@ -78,12 +77,7 @@ namespace DG.Tweening
                 return;
             }
             int done = (int)(elapsed / duration);
-            float p = (elapsed - done * duration) / duration;
-            if (loopType == LoopType.Yoyo && done % 2 == 1)
-            {
-                p = 1f - p;
-            }
-            Apply(Evaluate(p));
+            Apply(Evaluate((elapsed - done * duration) / duration));
             onUpdate?.Invoke();
         }
 
@@ -104,8 +98,7 @@ namespace DG.Tweening
                 started = true;
                 Begin();
             }
-            bool backAtStart = loopType == LoopType.Yoyo && Math.Max(loops, 1) % 2 == 0;
-            Apply(Evaluate(backAtStart ? 0f : 1f));
+            Apply(Evaluate(1f));
             onUpdate?.Invoke();
             onComplete?.Invoke();
         }

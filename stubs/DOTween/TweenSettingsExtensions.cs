@@ -11,12 +11,6 @@ namespace DG.Tweening
         OutQuad
     }
 
-    public enum LoopType
-    {
-        Restart,
-        Yoyo
-    }
-
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
@@ -40,10 +34,9 @@ namespace DG.Tweening
         }
 
         /// <summary>loops = -1 repeats forever (OnComplete then never runs).</summary>
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween
+        public static T SetLoops<T>(this T t, int loops) where T : Tween
         {
             t.loops = loops;
-            t.loopType = loopType;
             return t;
         }
 

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -55,6 +54,11 @@ namespace UnityEngine
             get { return this; }
         }
 
+        internal bool InAsset
+        {
+            get { return asset || transform.parent != null && transform.parent.gameObject.InAsset; }
+        }
+
         public bool activeSelf
         {
             get { return activeSelfValue; }
@@ -104,17 +108,6 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            if (type == typeof(RectTransform))
-            {
-                if (!(transform is RectTransform))
-                {
-                    var rect = new RectTransform();
-                    rect.gameObjectValue = this;
-                    rect.Replace(transform);
-                    components[0] = rect;
-                }
-                return transform;
-            }
             foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
                 if (GetComponent(require.type) == null)
@@ -200,38 +193,12 @@ namespace UnityEngine
         {
             foreach (var behaviour in GetComponents<MonoBehaviour>())
             {
-                MethodInfo method = Host.FindMethod(behaviour.GetType(), methodName);
-                if (method == null)
-                {
-                    continue;
-                }
-                object[] args = method.GetParameters().Length == 0 ? null : new[] { value };
-                object result = method.Invoke(behaviour, args);
-                if (result is System.Collections.IEnumerator routine)
-                {
-                    behaviour.StartCoroutine(routine);
-                }
+                Host.Send(behaviour, methodName, value);
             }
         }
 
         public static GameObject Find(string name)
         {
-            if (name.Contains("/"))
-            {
-                string root = name.TrimStart('/').Split('/')[0];
-                foreach (var go in Host.objects.ToArray())
-                {
-                    if (go.name == root && go.transform.parent == null && go.activeInHierarchy)
-                    {
-                        Transform t = go.transform.Find(name.TrimStart('/').Substring(root.Length).TrimStart('/'));
-                        if (t != null && t.gameObject.activeInHierarchy)
-                        {
-                            return t.gameObject;
-                        }
-                    }
-                }
-                return null;
-            }
             return Host.objects.FirstOrDefault(go => go.name == name && go.activeInHierarchy);
         }
     }

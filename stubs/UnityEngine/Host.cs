@@ -108,11 +108,11 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Every live object, active or not, in the order they were made.
+        /// Every live object, active or not, in the order they were made; prefabs are left out.
         /// </summary>
         public static GameObject[] All()
         {
-            return objects.ToArray();
+            return objects.Where(go => !go.InAsset).ToArray();
         }
 
         public static void Key(KeyCode key, bool down)

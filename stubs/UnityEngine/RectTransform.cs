@@ -21,7 +21,6 @@ namespace UnityEngine
         public Vector2 sizeDelta;
         public Vector2 offsetMin;
         public Vector2 offsetMax;
-        public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchoredPosition
         {
@@ -31,7 +30,7 @@ namespace UnityEngine
 
         public Rect rect
         {
-            get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); }
+            get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); }
         }
 
         public void SetSizeWithCurrentAnchors(Axis axis, float size)

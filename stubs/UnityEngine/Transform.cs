@@ -117,23 +117,5 @@ namespace UnityEngine
             localScaleValue = source.localScaleValue;
             localEulerAngles = source.localEulerAngles;
         }
-
-        /// <summary>
-        /// Takes the place of the given transform, as adding a RectTransform does in Unity.
-        /// </summary>
-        internal void Replace(Transform old)
-        {
-            CopyLocal(old);
-            parentValue = old.parentValue;
-            if (parentValue != null)
-            {
-                parentValue.children[parentValue.children.IndexOf(old)] = this;
-            }
-            children.AddRange(old.children);
-            foreach (var child in children)
-            {
-                child.parentValue = this;
-            }
-        }
     }
 }

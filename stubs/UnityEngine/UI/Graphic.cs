@@ -3,7 +3,14 @@ namespace UnityEngine.UI
 {
     public class Graphic : MonoBehaviour
     {
-        public virtual Color color { get; set; } = Color.white;
+        [SerializeField]
+        private Color m_Color = Color.white;
         public bool raycastTarget = true;
+
+        public virtual Color color
+        {
+            get { return m_Color; }
+            set { m_Color = value; }
+        }
     }
 }
