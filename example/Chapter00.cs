@@ -95,7 +95,7 @@ public static class Chapter00
     static RoleManager BuildRoles()
     {
         var roles = Node(root, "Roles", typeof(RoleManager));
-        Role(RoleID.lili, new Vector3(6, -1.3f, 0), new List<RandomSay> { new RandomSay { say = "01", blend = 101 } }, true);
+        Role(RoleID.lili, new Vector3(0.8f, -1.32f, 0), new List<RandomSay> { new RandomSay { say = "01", blend = 101 } }, true);
         Role(RoleID.muxi, new Vector3(3, -1.1f, 0), new List<RandomSay>(), false);
         return roles.GetComponent<RoleManager>();
     }
@@ -188,6 +188,16 @@ public static class Chapter00
         return go.transform;
     }
 
+    /// <summary>
+    /// A scene's black overlay, clear until its plot fades it.
+    /// </summary>
+    static SpriteRenderer Shadow(Transform scene)
+    {
+        var shadow = At(scene, "shadow", 0, 0, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+        shadow.color = new Color(0, 0, 0, 0);
+        return shadow;
+    }
+
     static ExitInteract ExitOf(Constant.Scene scene)
     {
         return Scene(scene).Find("02").GetComponent<ExitInteract>();
@@ -211,7 +221,7 @@ public static class Chapter00
         var scene = Scene(s);
         var plot = Plot<PlotLifadian>(s);
         plot.exit = ExitOf(s);
-        plot.shadow = At(scene, "shadow", 0, 0, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+        plot.shadow = Shadow(scene);
         var phone = At(scene, "phone", 2, -0.5f, typeof(SpriteRenderer), typeof(Animator));
         plot.telephone = phone.GetComponent<SpriteRenderer>();
         plot.plotTrigger = At(scene, "trigger1", -3, -1.2f);
@@ -311,7 +321,6 @@ public static class Chapter00
         Command talkDone = Do<RoleController>(lili, r => r.InteractComplete());
         Block((int)RoleID.lili + "_00", lili + "/role", talkDone, Control());
         Block((int)RoleID.lili + "_01", lili + "/role", talkDone, Control());
-        root.Find(lili).GetComponent<RoleController>().basePos = new Vector3(0.8f, -1.32f, 0);
     }
 
     static void Caihuadi()
@@ -320,8 +329,7 @@ public static class Chapter00
         var scene = Scene(s);
         var plot = Plot<PlotCaihuadi>(s);
         plot.exit = ExitOf(s);
-        plot.shadow = At(scene, "shadow", 0, 0, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
-        plot.shadow.color = new Color(0, 0, 0, 0);
+        plot.shadow = Shadow(scene);
         plot.game = root.GetComponentInChildren<FingerGuessGame>(true);
         plot.points = new List<Transform>();
         float[] xs = { -4.5f, -2.5f, -0.5f, 1.5f, 3.5f };
@@ -353,8 +361,7 @@ public static class Chapter00
         const Constant.Scene s = Constant.Scene.hean;
         var scene = Scene(s);
         var plot = Plot<PlotHean>(s);
-        plot.shadow = At(scene, "shadow", 0, 0, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
-        plot.shadow.color = new Color(0, 0, 0, 0);
+        plot.shadow = Shadow(scene);
         plot.game = root.GetComponentInChildren<MonstersGame>(true);
         plot.plotMove = At(scene, "plotMove", 0, 0);
         plot.plotPos = new List<Transform> { At(scene, "pos0", -6, -1.6f), At(scene, "pos1", 5, 0), At(scene, "pos2", 5, 1) };

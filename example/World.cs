@@ -69,8 +69,7 @@ public static class World
 
     public static T Get<T>(Transform parent, string path, params Type[] more) where T : Component
     {
-        var go = Node(parent, path, more);
-        return go.GetComponent<T>() ?? go.AddComponent<T>();
+        return Node(parent, path, more).AddComponent<T>();
     }
 
     public static AudioClip Clip(string name, float seconds)
