@@ -71,40 +71,27 @@ namespace Fungus
     }
 
     /// <summary>
-    /// Runs code: an action, or a routine that the block waits on. The forms that take the
-    /// flowchart let the code find objects of the running (cloned) chapter.
+    /// Runs code. The form that takes the flowchart lets the code find objects of the running
+    /// (cloned) chapter.
     /// </summary>
     public class Call : Command
     {
-        private readonly Func<Flowchart, IEnumerator> routine;
+        private readonly Action<Flowchart> action;
 
         public Call(Action action)
         {
-            routine = f => { action(); return null; };
-        }
-
-        public Call(Func<IEnumerator> routine)
-        {
-            this.routine = f => routine();
+            this.action = f => action();
         }
 
         public Call(Action<Flowchart> action)
         {
-            routine = f => { action(f); return null; };
-        }
-
-        public Call(Func<Flowchart, IEnumerator> routine)
-        {
-            this.routine = routine;
+            this.action = action;
         }
 
         public override IEnumerator Execute(Flowchart flowchart)
         {
-            IEnumerator wait = routine(flowchart);
-            if (wait != null)
-            {
-                yield return wait;
-            }
+            action(flowchart);
+            yield break;
         }
     }
 

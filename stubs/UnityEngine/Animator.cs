@@ -15,7 +15,6 @@ namespace UnityEngine
             public float length = 1;
             public string enter;
             public bool isDefault;
-            public bool loop;
             public List<Event> events = new List<Event>();
         }
 
@@ -73,8 +72,22 @@ namespace UnityEngine
             stateTime = 0;
         }
 
+        /// <summary>
+        /// Enters the clip that this trigger or bool starts; false when there is none.
+        /// </summary>
+        bool EnterOn(string parameter)
+        {
+            Clip clip = clips.Find(c => c.enter == parameter);
+            if (clip != null)
+            {
+                Enter(clip);
+            }
+            return clip != null;
+        }
+
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { return floats.TryGetValue(name, out var v) ? v : 0; }
+
         public bool GetBool(string name) { return bools.TryGetValue(name, out var v) && v; }
 
         public void SetBool(string name, bool value)
@@ -83,22 +96,13 @@ namespace UnityEngine
             bools[name] = value;
             if (value && !was)
             {
-                Clip clip = clips.Find(c => c.enter == name);
-                if (clip != null)
-                {
-                    Enter(clip);
-                }
+                EnterOn(name);
             }
         }
 
         public void SetTrigger(string name)
         {
-            Clip clip = clips.Find(c => c.enter == name);
-            if (clip != null)
-            {
-                Enter(clip);
-            }
-            else
+            if (!EnterOn(name))
             {
                 triggers.Add(name);
             }
@@ -135,16 +139,9 @@ namespace UnityEngine
                     }
                 }
             }
-            if (stateTime >= clip.length && current == clip)
+            if (stateTime >= clip.length && current == clip && !clip.isDefault)
             {
-                if (clip.loop)
-                {
-                    stateTime -= clip.length;
-                }
-                else if (!clip.isDefault)
-                {
-                    Enter(null);
-                }
+                Enter(null);
             }
         }
     }

@@ -123,7 +123,6 @@ namespace UnityEngine
             go.layer = source.layer;
             map[source] = go;
             map[source.transform] = go.transform;
-            go.transform.CopyLocal(source.transform);
             foreach (var component in source.components)
             {
                 if (component is Transform)

@@ -1,11 +1,10 @@
 // Stand-in for Unity's Transform: the hierarchy and positions, with no rotation (world position is
 // the parent's position plus the parent's lossy scale times the local position).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentValue;
         internal readonly List<Transform> children = new List<Transform>();
@@ -104,18 +103,6 @@ namespace UnityEngine
                 }
             }
             return current;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
-        }
-
-        internal void CopyLocal(Transform source)
-        {
-            localPositionValue = source.localPositionValue;
-            localScaleValue = source.localScaleValue;
-            localEulerAngles = source.localEulerAngles;
         }
     }
 }
