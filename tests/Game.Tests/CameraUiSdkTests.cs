@@ -66,26 +66,20 @@ public class CameraUiSdkTests : Engine
         Assert.Equal(new Vector3(-1, 0, 0), camera.transposer.m_TrackedObjectOffset);
     }
 
-    static GameObject Rect(string name, Transform parent, params Type[] components)
-    {
-        var types = new List<Type>(components) { typeof(RectTransform) };
-        return Node(name, parent, types.ToArray());
-    }
-
     UIComponent Ui()
     {
-        var end = Rect("UIEnd", null, typeof(UIView), typeof(UIEnd));
-        var borders = Rect("Border", end.transform);
+        var end = World.Ui(null, "UIEnd", typeof(UIView), typeof(UIEnd));
+        var borders = World.Ui(end.transform, "Border");
         foreach (var side in new[] { "LeftBorder", "RightBorder", "TopBorder", "BottomBorder" })
         {
-            Rect(side, borders.transform);
+            World.Ui(borders.transform, side);
         }
-        var panel = Rect("end", end.transform);
-        Rect("shadow", panel.transform, typeof(Image));
-        var image = Rect("Image", panel.transform, typeof(Image));
-        Rect("Text", image.transform, typeof(Text)).SetActive(false);
+        var panel = World.Ui(end.transform, "end");
+        World.Ui(panel.transform, "shadow", typeof(Image));
+        var image = World.Ui(panel.transform, "Image", typeof(Image));
+        World.Ui(image.transform, "Text", typeof(Text)).SetActive(false);
         Resources.Add("UIEnd", end);
-        return Rect("UI", null, typeof(UIComponent)).GetComponent<UIComponent>();
+        return World.Ui(null, "UI", typeof(UIComponent)).GetComponent<UIComponent>();
     }
 
     [Fact]
@@ -112,7 +106,7 @@ public class CameraUiSdkTests : Engine
         ui.Popanel();
         ui.OpenUIForm(UIFormId.UIEnd);
         UIFormLogic below = ui.GetUIForm(UIFormId.UIEnd);
-        var top = Rect("Dialog", ui.transform, typeof(UIView), typeof(UIFormLogic)).GetComponent<UIFormLogic>();
+        var top = World.Ui(ui.transform, "Dialog", typeof(UIView), typeof(UIFormLogic)).GetComponent<UIFormLogic>();
         top.UI = ui;
         top.OnInit();
         top.OnShow();

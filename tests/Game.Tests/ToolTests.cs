@@ -10,25 +10,6 @@ using Xunit;
 
 public class ToolTests : Engine
 {
-    /// <summary>
-    /// Adds the object at a '/' path under root, making the missing parents on the way.
-    /// </summary>
-    static GameObject At(Transform root, string path, params Type[] components)
-    {
-        Transform t = root;
-        string[] parts = path.Split('/');
-        for (int i = 0; i < parts.Length; i++)
-        {
-            Transform next = t.Find(parts[i]);
-            if (next == null)
-            {
-                next = Node(parts[i], t, i == parts.Length - 1 && components.Length > 0 ? components : new[] { typeof(RectTransform) }).transform;
-            }
-            t = next;
-        }
-        return t.gameObject;
-    }
-
     static void Press(KeyCode key)
     {
         Host.Key(key, true);
@@ -43,11 +24,11 @@ public class ToolTests : Engine
         var form = Node("UIMain", null, typeof(RectTransform), typeof(UIMain)).GetComponent<UIMain>();
         foreach (var path in new[] { "window/btn/btn_continue", "window/btn/btn_play", "window/ageTips/window/Scroll View/Viewport/Content", "Border/LeftBorder", "Border/RightBorder", "Border/TopBorder", "Border/BottomBorder" })
         {
-            At(form.transform, path);
+            World.Ui(form.transform, path);
         }
-        At(form.transform, "shadow", typeof(Image));
-        var first = At(form.transform, "Startup/first", typeof(Image)).GetComponent<Image>();
-        var second = At(form.transform, "Startup/second", typeof(Image)).GetComponent<Image>();
+        World.Ui(form.transform, "shadow", typeof(Image));
+        var first = World.Ui(form.transform, "Startup/first", typeof(Image)).GetComponent<Image>();
+        var second = World.Ui(form.transform, "Startup/second", typeof(Image)).GetComponent<Image>();
         first.color = second.color = new Color(1, 1, 1, 0);
         form.OnInit();
         form.StartupImage(0);
@@ -159,10 +140,10 @@ public class ToolTests : Engine
         var prefab = Node("UIEnd", null, typeof(RectTransform), typeof(UIEnd), typeof(Doozy.Engine.UI.UIView));
         foreach (var path in new[] { "Border/LeftBorder", "Border/RightBorder", "Border/TopBorder", "Border/BottomBorder", "end" })
         {
-            At(prefab.transform, path);
+            World.Ui(prefab.transform, path);
         }
-        At(prefab.transform, "end/shadow", typeof(Image));
-        At(prefab.transform, "end/Image", typeof(Image));
+        World.Ui(prefab.transform, "end/shadow", typeof(Image));
+        World.Ui(prefab.transform, "end/Image", typeof(Image));
         Resources.Add("UIEnd", prefab);
         exit.OnAct();
         Assert.Contains("view UIEnd(Clone): show", lines);
