@@ -1,8 +1,5 @@
 using System;
 
-/// <summary>
-/// 猜拳: the three hand buttons call Run with the hand's number.
-/// </summary>
 public enum FingerGuessType
 {
     shitou,
@@ -10,6 +7,9 @@ public enum FingerGuessType
     bu,
 }
 
+/// <summary>
+/// 猜拳: the three hand buttons call Run with the hand's number.
+/// </summary>
 public class FingerGuessGame : MiniGame
 {
     public Action<FingerGuessType> onComplete;

@@ -45,7 +45,7 @@ public class MonstersHp : MonoBehaviour
 		}
 		hplabel.DOFillAmount((float)_num / (float)maxHp, 1).SetEase(Ease.Linear).OnUpdate(() =>
 		{
-			if (hplabel.fillAmount > 0.6f)
+			if (hplabel.fillAmount > 0.6)
 			{
 				hplabel.color = UtilsColor.GetColor("469F3C");
 			}

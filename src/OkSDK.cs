@@ -20,6 +20,8 @@ public class OkSDK : BrineZoListener
     void Awake()
     {
         inst = this;
+        BrineZo.getInstance().setListener(this);
+        StartCoroutine(DelayInit());
     }
 
     /// <summary>

@@ -84,9 +84,7 @@ public class UtilsTableData
                 if (ss2.Length >= 2)
                 {
                     int k = 0; int.TryParse(ss2[0], out k);
-                    // The value is parsed as an int and then widened to double, so a fractional
-                    // value that was saved fails TryParse and reads back as 0.
-                    int v = 0; int.TryParse(ss2[1], out v);
+                    double v = 0; double.TryParse(ss2[1], out v);
                     dic[k] = v;
                 }
             }

@@ -15,7 +15,6 @@ public class VelbeLiaGameDemo : BrineZoListener
     public bool needDownload = true;
     void Start()
     {
-        // This is the only place the listener is registered, so the GameObject name is sent once.
         BrineZo.getInstance().setListener(this);
     }
 

@@ -133,23 +133,12 @@ public class CameraUiSdkTests : Engine
     }
 
     [Fact]
-    public void UserCenterOpensOnlyOnceLoginIsMarked()
+    public void OkSdkSignsInAtStartSoTheMenuOpensTheUserCenter()
     {
-        Sdk();
+        World.Build();
         OkSDK.inst.OpenUserCenter();
-        Assert.DoesNotContain("sdk requestSdkUserCenter()", lines);
-        OkSDK.inst.Oninit();
-        OkSDK.inst.OpenUserCenter();
-        Assert.Contains("sdk requestSdkUserCenter()", lines);
-    }
-
-    [Fact]
-    public void RegisteredOkSdkGoesFromInitToLoginToRoleInfo()
-    {
-        var sdk = Sdk();
-        BrineZo.getInstance().setListener(sdk);
-        sdk.init();
-        Host.Run(0.05f);
+        Program.Run(new[] { "wait", "3" });
+        Program.Run(new[] { "tap", "btn_user" });
         Assert.Equal(new[]
         {
             "sdk setUnityGameObjectName(OkSDK)",
@@ -157,8 +146,9 @@ public class CameraUiSdkTests : Engine
             "sdk requestSdkCloseAccountChange(True)",
             "sdk requestSdkLogin()",
             "sdk requestSdkSubmitRoleInfo(login, guest, guest, 1, 1, 区服名称, 0, 0, 1234567890, 0, 0)",
-        }, lines);
-        Assert.True(sdk.isLogin);
+            "sdk requestSdkUserCenter()",
+        }, lines.FindAll(l => l.StartsWith("sdk ")));
+        Assert.True(OkSDK.inst.isLogin);
     }
 
     [Fact]

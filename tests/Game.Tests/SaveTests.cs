@@ -43,6 +43,8 @@ public class SaveTests : Engine
     {
         UtilsTableData.SaveDatas("dic", new Dictionary<int, int> { { 1, 2 }, { 3, 4 } });
         Assert.Equal(new Dictionary<int, int> { { 1, 2 }, { 3, 4 } }, UtilsTableData.GetIntIntDatasFromCache("dic"));
+        UtilsTableData.SaveDatas("rates", new Dictionary<int, double> { { 1, 2.5 } });
+        Assert.Equal(2.5, UtilsTableData.GetIntDoubleDatasFromCache("rates")[1]);
         UtilsTableData.SaveDatas("names", new Dictionary<string, string> { { "a", "b" } });
         Assert.Equal("b", UtilsTableData.GetStringStringDatasFromCache("names")["a"]);
         UtilsTableData.SaveDatas("list", new List<long> { 5, 6 });

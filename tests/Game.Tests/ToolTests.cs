@@ -18,7 +18,7 @@ public class ToolTests : Engine
     }
 
     [Fact]
-    public void StartupImagesFadeInAndOutInTurnThenLoginOpensTheUserCenter()
+    public void StartupImagesFadeInAndOutInTurnThenSwitchOff()
     {
         Node("OkSDK", null, typeof(OkSDK));
         var form = Node("UIMain", null, typeof(RectTransform), typeof(UIMain)).GetComponent<UIMain>();
@@ -38,13 +38,9 @@ public class ToolTests : Engine
         Host.Run(2.5f);
         Assert.Equal(0f, first.color.a, 3);
         Assert.Equal(1f, second.color.a, 3);
-        form.OpenUserCenter();
-        Assert.DoesNotContain("sdk requestSdkUserCenter()", lines);
         Host.Run(1.5f);
         Assert.Equal(0f, second.color.a, 3);
         Assert.False(form.Startup.activeSelf);
-        form.OpenUserCenter();
-        Assert.Contains("sdk requestSdkUserCenter()", lines);
     }
 
     [Fact]

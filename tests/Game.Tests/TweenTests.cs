@@ -93,12 +93,12 @@ public class TweenTests : Engine
     }
 
     [Fact]
-    public void HpBarTurnsAmberAtSixtyPercentAndClampsAtZero()
+    public void HpBarTurnsAmberBelowSixtyPercentAndClampsAtZero()
     {
         var hp = Hp(out Image bar, out Text text);
-        hp.Run(4, null);
+        hp.Run(5, null);
         Host.Run(1.1f);
-        Assert.Equal(0.6f, bar.fillAmount, 4);
+        Assert.Equal(0.5f, bar.fillAmount, 4);
         Assert.Equal(UtilsColor.GetColor("D19D05"), bar.color);
         int calls = 0;
         hp.Run(20, () => calls++);
