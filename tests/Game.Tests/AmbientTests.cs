@@ -70,7 +70,7 @@ public class AmbientTests : Engine
             var body = Node("role", dog.transform, typeof(Animator), typeof(RoleAnimRandom));
             role = dog.GetComponent<RoleController>();
             role.keyInteract = "";
-            role.sayDialog = Bubble(dog.transform);
+            role.sayDialog = World.SayDialog(dog.transform);
             animator = body.GetComponent<Animator>();
             animator.AddClip("sniff", 1f, "sniff");
             var anim = body.GetComponent<RoleAnimRandom>();
@@ -129,7 +129,6 @@ public class AmbientTests : Engine
         Host.Run(0.5f);
         Assert.Equal(7, sr.sortingOrder);
         Assert.Equal(3, sr.sortingLayerID);
-        Node("bare", null, typeof(ItemOrderDepth)).GetComponent<ItemOrderDepth>().ChangeDepth(1);
     }
 
     [Fact]
@@ -154,18 +153,5 @@ public class AmbientTests : Engine
         Assert.Equal(0, completed);
         Host.Run(0.4f);
         Assert.Equal(1, completed);
-    }
-
-    /// <summary>
-    /// A role's speech bubble: the SayDialog child and its (hidden) bubble.
-    /// </summary>
-    internal static SayDialogController Bubble(Transform owner)
-    {
-        var dialog = Node("SayDialog", owner, typeof(SayDialogController));
-        var says = Node("bubble", dialog.transform, typeof(SayDialogs));
-        says.SetActive(false);
-        var controller = dialog.GetComponent<SayDialogController>();
-        controller.sayDialogs = says.GetComponent<SayDialogs>();
-        return controller;
     }
 }

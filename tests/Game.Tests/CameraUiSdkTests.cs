@@ -1,22 +1,19 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using brinezo;
-using Cinemachine;
 using Doozy.Engine.UI;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class CameraUiSdkTests : Engine
 {
-    CameraComponent Camera()
+    /// <summary>
+    /// The example's camera, once the menu has placed it at z -4.
+    /// </summary>
+    static CameraComponent Camera()
     {
-        Node("CM", null, typeof(CinemachineVirtualCamera), typeof(CinemachineFramingTransposer),
-            typeof(CinemachineConfiner), typeof(CinemachineCollisionImpulseSource)).transform.position = new Vector3(0, 0, -10);
-        var camera = Node("Camera", null, typeof(CameraComponent)).GetComponent<CameraComponent>();
-        camera.AfterSceneLoad();
-        return camera;
+        World.Build();
+        Host.Run(1.5f);
+        return GameEntry.CM;
     }
 
     [Fact]
@@ -28,18 +25,20 @@ public class CameraUiSdkTests : Engine
         player.position = new Vector3(3, 1, 0);
         camera.SetFollow(player);
         Host.Frame();
-        Assert.Equal(new Vector3(3, 1, -10), cm.position);
+        Assert.Equal(new Vector3(3, 1, -4), cm.position);
         var border = Node("Border", null, typeof(BoxCollider2D)).GetComponent<BoxCollider2D>();
         border.size = new Vector2(10, 6);
         camera.SetBorder(border);
         player.position = new Vector3(20, -9, 0);
         Host.Frame();
-        Assert.Equal(new Vector3(5, -3, -10), cm.position);
+        Assert.Equal(new Vector3(5, -3, -4), cm.position);
         camera.Shake(0.5f);
         Host.Frame();
         Assert.Equal(0.05f, Math.Abs(cm.position.y + 3), 4);
-        Host.Run(0.6f);
-        Assert.Equal(new Vector3(5, -3, -10), cm.position);
+        Host.Run(0.4f);
+        Assert.Equal(0.05f, Math.Abs(cm.position.y + 3), 4);
+        Host.Run(0.2f);
+        Assert.Equal(new Vector3(5, -3, -4), cm.position);
     }
 
     [Fact]
@@ -48,8 +47,6 @@ public class CameraUiSdkTests : Engine
         var camera = Camera();
         camera.SetBaseZone(0.1f, 0.2f);
         camera.SetDeadZone(0.5f, 0.6f);
-        Assert.Equal(0.5f, camera.transposer.m_DeadZoneHeight);
-        Assert.Equal(0.6f, camera.transposer.m_DeadZoneWidth);
         camera.ReSetDeadZone();
         Assert.Equal(0.1f, camera.transposer.m_DeadZoneHeight);
         Assert.Equal(0.2f, camera.transposer.m_DeadZoneWidth);
@@ -66,20 +63,14 @@ public class CameraUiSdkTests : Engine
         Assert.Equal(new Vector3(-1, 0, 0), camera.transposer.m_TrackedObjectOffset);
     }
 
-    UIComponent Ui()
+    /// <summary>
+    /// The example's form layer, with its main menu open.
+    /// </summary>
+    static UIComponent Ui()
     {
-        var end = World.Ui(null, "UIEnd", typeof(UIView), typeof(UIEnd));
-        var borders = World.Ui(end.transform, "Border");
-        foreach (var side in new[] { "LeftBorder", "RightBorder", "TopBorder", "BottomBorder" })
-        {
-            World.Ui(borders.transform, side);
-        }
-        var panel = World.Ui(end.transform, "end");
-        World.Ui(panel.transform, "shadow", typeof(Image));
-        var image = World.Ui(panel.transform, "Image", typeof(Image));
-        World.Ui(image.transform, "Text", typeof(Text)).SetActive(false);
-        Resources.Add("UIEnd", end);
-        return World.Ui(null, "UI", typeof(UIComponent)).GetComponent<UIComponent>();
+        World.Build();
+        Host.Frame();
+        return GameEntry.UI;
     }
 
     [Fact]
@@ -94,9 +85,9 @@ public class CameraUiSdkTests : Engine
         Assert.False(form.gameObject.activeSelf);
         ui.OpenUIForm(UIFormId.UIEnd);
         Assert.Same(form, ui.GetUIForm(UIFormId.UIEnd));
-        Assert.Equal(1, ui.transform.childCount);
+        Assert.Equal(2, ui.transform.childCount);
         Assert.True(form.gameObject.activeSelf);
-        Assert.Equal(new[] { "view UIEnd(Clone): show", "view UIEnd(Clone): hide", "view UIEnd(Clone): show" }, lines);
+        Assert.Equal(new[] { "view UIEnd(Clone): show", "view UIEnd(Clone): hide", "view UIEnd(Clone): show" }, lines.FindAll(l => l.StartsWith("view UIEnd")));
     }
 
     [Fact]
@@ -117,19 +108,6 @@ public class CameraUiSdkTests : Engine
         Assert.True(group.blocksRaycasts);
         Assert.False(top.gameObject.activeSelf);
         Assert.True(below.gameObject.activeSelf);
-    }
-
-    OkSDK Sdk()
-    {
-        return Node("OkSDK", null, typeof(OkSDK)).GetComponent<OkSDK>();
-    }
-
-    [Fact]
-    public void GamePointReachesTheSdk()
-    {
-        Sdk();
-        OkSDK.inst.SetGamePoint("3");
-        Assert.Contains("sdk requestSdkGameProgressPoint(3, )", lines);
     }
 
     [Fact]

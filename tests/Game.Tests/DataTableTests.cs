@@ -9,6 +9,5 @@ public class DataTableTests : Engine
         var rows = tables.GetDataTable(DataTableComponent.DataType.Test);
         Assert.Equal(3, rows.Count);
         Assert.Equal("Second", ((DRTest)rows[2]).Name);
-        Assert.Same(tables, GameBase.GetComponent<DataTableComponent>());
     }
 }

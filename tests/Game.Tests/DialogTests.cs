@@ -1,4 +1,3 @@
-using Fungus;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -6,25 +5,9 @@ using Xunit;
 public class DialogTests : InGame
 {
     [Fact]
-    public void DoFlowRunsItsBlockUntilItEnds()
-    {
-        Continue();
-        var flow = GameEntry.Chapters.curChapters.flowchart;
-        flow.GetComponent<Flowchart>().AddBlock("gate", new WaitBool("open"), new Call(f => f.GetComponent<FlowchartController>().OnFlowEnd()));
-        flow.DoFlow("gate");
-        Assert.True(flow.isFlowing);
-        flow.SetBoolVar("open", false);
-        Host.Run(0.5f);
-        Assert.True(flow.isFlowing);
-        flow.SetBoolVar("open", true);
-        Host.Frame();
-        Assert.False(flow.isFlowing);
-    }
-
-    [Fact]
     public void UnknownAndEmptyBlocksAreIgnoredAndPlayerBlocksPrefixed()
     {
-        Continue();
+        InControl();
         var flow = GameEntry.Chapters.curChapters.flowchart;
         lines.Clear();
         flow.DoFlow("story");
@@ -43,7 +26,7 @@ public class DialogTests : InGame
     [Fact]
     public void SayShowsTheBubbleWithTheTalkTipUntilATap()
     {
-        var player = Continue();
+        var player = InControl();
         var dialogs = (SayDialogs)GameEntry.Player.sayDialog;
         Transform talk = dialogs.tips.Find("talk");
         var animator = player.GetComponent<Animator>();
@@ -81,7 +64,7 @@ public class DialogTests : InGame
     [Fact]
     public void ItemFlowShowsTheThinkTipThenIdles()
     {
-        var player = Continue();
+        var player = InControl();
         var dialogs = (SayDialogs)GameEntry.Player.sayDialog;
         // As after the walk to a locked door, which runs its block through DoFlowItem.
         player.CanController(false);

@@ -1,61 +1,132 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The example's world with a saved plot point 2 continued from the menu: jiuloujie, the player
-/// at x -9.3 facing right and under control (BorderL ends at x -10, item "5" spans -4.5..-3.5).
+/// The example's world, played through its commands.
 /// </summary>
 public abstract class InGame : Engine
 {
-    protected readonly List<string> lines = new List<string>();
-
-    protected InGame()
+    protected static PlayerController Player
     {
-        Host.Output = lines.Add;
+        get { return GameEntry.Player.controller; }
     }
 
-    protected static void RunUntil(Func<bool> done, float seconds)
+    protected static ChaptersController Chapter
     {
-        for (int i = 0; i < seconds * 60 && !done(); i++)
+        get { return GameEntry.Chapters.curChapters; }
+    }
+
+    protected static void Run(string command)
+    {
+        Program.Run(command.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+    }
+
+    protected static void Play(IEnumerable<string> commands)
+    {
+        foreach (string command in commands)
+        {
+            Run(command);
+        }
+    }
+
+    /// <summary>
+    /// The commands of one section of example/play.txt, from its "# title" comment to the next.
+    /// </summary>
+    protected static List<string> Section(string title)
+    {
+        string dir = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(dir, "example", "play.txt")))
+        {
+            dir = Path.GetDirectoryName(dir);
+        }
+        return File.ReadAllLines(Path.Combine(dir, "example", "play.txt"))
+            .SkipWhile(l => !l.StartsWith("# " + title)).Skip(1)
+            .TakeWhile(l => !l.StartsWith("#")).Where(l => l.Trim().Length > 0).ToList();
+    }
+
+    /// <summary>
+    /// Runs the frame loop until the condition holds or the time is up.
+    /// </summary>
+    protected static bool Until(Func<bool> condition, float seconds)
+    {
+        for (int i = 0; i < seconds * 60 && !condition(); i++)
         {
             Host.Frame();
         }
-        Assert.True(done());
+        return condition();
     }
 
-    protected static PlayerController Continue()
+    protected bool Printed(string line)
     {
+        return lines.Contains(line);
+    }
+
+    /// <summary>
+    /// Waits for each player block in turn, then taps its line away.
+    /// </summary>
+    protected void Say(params string[] ids)
+    {
+        foreach (string id in ids)
+        {
+            Assert.True(Until(() => Printed("block 1000001_" + id), 25), "block " + id);
+            Assert.False(Player.IsController);
+            Run("wait 0.5");
+            Run("tap");
+        }
+    }
+
+    /// <summary>
+    /// A save at the plot point, continued from the menu; returns once its scene is entered.
+    /// </summary>
+    protected static void Continue(int point)
+    {
+        PlayerPrefs.SetString("PlayerData", "{\"plotPonit\":" + point + ",\"curScene\":1}");
         World.Build();
-        Host.Frame();
-        GameEntry.DataSave.SetPlotPoint(2);
-        Host.Run(2.5f);
-        Program.Run(new[] { "tap", "btn_continue" });
-        RunUntil(() => GameEntry.Player.controller.IsController, 10);
-        return GameEntry.Player.controller;
+        Run("wait 3");
+        Assert.True(UIMain.inst.btn_continue.activeSelf);
+        Run("tap btn_continue");
+        Assert.True(Until(() => Chapter != null && Chapter.curScene != null, 3));
+    }
+
+    /// <summary>
+    /// Jiuloujie continued and its plot over: the player at x -9.3 facing right and under control
+    /// (BorderL ends at x -10, item "5" spans -5..-3).
+    /// </summary>
+    protected static PlayerController InControl()
+    {
+        Continue(2);
+        Assert.True(Until(() => Player.IsController, 10));
+        return Player;
     }
 }
 
 public class FrameLoopTests : InGame
 {
     [Fact]
-    public void EntryFindsTheSceneObjectsAfterTheLoadAndOpensTheMenu()
+    public void EntryFindsTheSceneObjectsAfterTheLoadAndOpensTheMenuWithItsAgeNotice()
     {
         World.Build();
-        Host.Run(0.5f);
+        Run("wait 3");
         Assert.Equal("CM", GameEntry.CM.cm.name);
         Assert.Equal("Player", GameEntry.Player.controller.name);
         Assert.Equal("Chapters", GameEntry.Chapters.chapter.name);
         Assert.Contains("view UIMain(Clone): show", lines);
         Assert.True(GameEntry.UI.GetUIForm(UIFormId.UIMain).gameObject.activeSelf);
         Assert.DoesNotContain(lines, l => l.StartsWith("error"));
+        Run("tap btn_age");
+        Assert.True(UIMain.inst.ageTips.activeSelf);
+        Run("tap close");
+        Assert.False(UIMain.inst.ageTips.activeSelf);
     }
 
     [Fact]
     public void KeysWalkTurnAndStopAtTheBorder()
     {
-        var player = Continue();
+        var player = InControl();
         GameEntry.inst.isJoystick = false;
         float x = player.transform.position.x;
         Host.Key(KeyCode.RightArrow, true);
@@ -89,9 +160,9 @@ public class FrameLoopTests : InGame
     }
 
     [Fact]
-    public void OnlyRightHoldsTheOtherKeyBack()
+    public void OneWayLimitsHoldTheOtherKeyBack()
     {
-        var player = Continue();
+        var player = InControl();
         GameEntry.inst.isJoystick = false;
         player.LimitController(ControllerType.onlyRight);
         float x = player.transform.position.x;
@@ -103,12 +174,23 @@ public class FrameLoopTests : InGame
         Host.Key(KeyCode.RightArrow, true);
         Host.Run(0.5f);
         Assert.InRange(player.transform.position.x, x + 0.65f, x + 0.75f);
+
+        player.LimitController(ControllerType.onlyLeft);
+        Host.Frame();
+        x = player.transform.position.x;
+        Host.Run(0.5f);
+        Assert.Equal(x, player.transform.position.x);
+        // Letting go of the right arrow falls back to the left one, still held.
+        Host.Key(KeyCode.RightArrow, false);
+        Host.Run(1);
+        Assert.Equal(-1f, player.transform.localScale.x);
+        Assert.True(player.transform.position.x < x - 0.5f);
     }
 
     [Fact]
     public void JoystickTiltMovesAtFullSpeed()
     {
-        var player = Continue();
+        var player = InControl();
         float x = player.transform.position.x;
         Program.Run(new[] { "stick", "0.3" });
         Host.Run(1);
@@ -123,7 +205,7 @@ public class FrameLoopTests : InGame
     [Fact]
     public void DeepIdleAfterEightSecondsIdleButNotDuringAFlow()
     {
-        var player = Continue();
+        var player = InControl();
         var animator = player.GetComponent<Animator>();
         Host.Run(7.5f);
         Assert.False(animator.GetCurrentAnimatorStateInfo(0).IsName("deepIdle"));
@@ -143,12 +225,12 @@ public class FrameLoopTests : InGame
     [Fact]
     public void ItemZoneShowsItsPromptOnlyWhileThePlayerIsInsideAndUnderControl()
     {
-        var player = Continue();
+        var player = InControl();
         var chapter = GameEntry.Chapters.curChapters;
         var item = chapter.curScene.transform.Find("item5").GetComponent<ItemInteract>();
         GameObject act = item.transform.Find("act").gameObject;
         Program.Run(new[] { "stick", "1" });
-        RunUntil(() => act.activeSelf, 5);
+        Assert.True(Until(() => act.activeSelf, 5));
         Program.Run(new[] { "stick", "0" });
         Host.Frame();
         Assert.Same(item, chapter.curInteract);
@@ -165,7 +247,7 @@ public class FrameLoopTests : InGame
         Assert.True(UIGame.inst.Interact.activeSelf);
 
         Program.Run(new[] { "stick", "1" });
-        RunUntil(() => !act.activeSelf, 3);
+        Assert.True(Until(() => !act.activeSelf, 3));
         Host.Frame();
         Assert.Null(chapter.curInteract);
         Assert.False(UIGame.inst.Interact.activeSelf);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,87 +8,8 @@ using Xunit;
 /// Chapter 00 played through the example's world and commands: new game, continue, plot
 /// progress through exits, each scene's plot and the mini-games met on the way.
 /// </summary>
-public class StoryTests : Engine
+public class StoryTests : InGame
 {
-    static PlayerController Player
-    {
-        get { return GameEntry.Player.controller; }
-    }
-
-    static ChaptersController Chapter
-    {
-        get { return GameEntry.Chapters.curChapters; }
-    }
-
-    static void Run(string command)
-    {
-        Program.Run(command.Split(' ', StringSplitOptions.RemoveEmptyEntries));
-    }
-
-    static void Play(IEnumerable<string> commands)
-    {
-        foreach (string command in commands)
-        {
-            Run(command);
-        }
-    }
-
-    /// <summary>
-    /// The commands of one section of example/play.txt, from its "# title" comment to the next.
-    /// </summary>
-    static List<string> Section(string title)
-    {
-        string dir = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(dir, "example", "play.txt")))
-        {
-            dir = Path.GetDirectoryName(dir);
-        }
-        return File.ReadAllLines(Path.Combine(dir, "example", "play.txt"))
-            .SkipWhile(l => !l.StartsWith("# " + title)).Skip(1)
-            .TakeWhile(l => !l.StartsWith("#")).Where(l => l.Trim().Length > 0).ToList();
-    }
-
-    /// <summary>
-    /// Runs the frame loop until the condition holds or the time is up.
-    /// </summary>
-    static bool Until(Func<bool> condition, float seconds)
-    {
-        for (float t = 0; t < seconds && !condition(); t += 0.05f)
-        {
-            Host.Run(0.05f);
-        }
-        return condition();
-    }
-
-    bool Printed(string line)
-    {
-        return lines.Contains(line);
-    }
-
-    /// <summary>
-    /// Waits for each player block in turn, then taps its line away.
-    /// </summary>
-    void Say(params string[] ids)
-    {
-        foreach (string id in ids)
-        {
-            Assert.True(Until(() => Printed("block 1000001_" + id), 25), "block " + id);
-            Assert.False(Player.IsController);
-            Run("wait 0.5");
-            Run("tap");
-        }
-    }
-
-    void Continue(int point)
-    {
-        PlayerPrefs.SetString("PlayerData", "{\"plotPonit\":" + point + ",\"curScene\":1}");
-        World.Build();
-        Run("wait 3");
-        Assert.True(UIMain.inst.btn_continue.activeSelf);
-        Run("tap btn_continue");
-        Assert.True(Until(() => Chapter != null && Chapter.curScene != null, 3));
-    }
-
     [Fact]
     public void NewGameOverASaveResetsItReportsPointZeroAndStartsLifadian()
     {
@@ -109,7 +29,7 @@ public class StoryTests : Engine
     }
 
     [Fact]
-    public void ContinueResumesJiuloujieWithItsPlotThenGivesControl()
+    public void ContinueResumesJiuloujieWhereTheItemTheLockedDoorAndTheStoryTriggerRunTheirFlows()
     {
         Continue(2);
         Assert.Equal(Constant.Scene.jiuloujie, Chapter.curScene.scene);
@@ -117,6 +37,11 @@ public class StoryTests : Engine
         Assert.False(Player.IsController);
         Assert.True(Until(() => Player.IsController, 10));
         Assert.DoesNotContain(lines, l => l.StartsWith("sdk requestSdkGameProgressPoint"));
+        List<string> section = Section("jiuloujie");
+        Play(section.Take(section.LastIndexOf("tap Interact")));
+        Assert.Equal(new[] { "block 5", "block door2_a", "block 1000001_story" }, lines.Where(l => l.StartsWith("block")));
+        Assert.Equal(Constant.Scene.jiuloujie, Chapter.curScene.scene);
+        Assert.True(Player.IsController);
     }
 
     [Fact]
@@ -127,7 +52,10 @@ public class StoryTests : Engine
         Assert.False(Player.IsController);
         Assert.True(Until(() => Player.IsController, 12));
         Assert.False(Printed("sdk requestSdkGameProgressPoint(2, )"));
-        Play(section.Skip(1));
+        // The exit is taken through its prompt rather than the Interact button.
+        Play(section.Skip(1).TakeWhile(l => l != "tap Interact"));
+        Run("tap 02/act");
+        Run("wait 2");
         Assert.True(Printed("sdk requestSdkGameProgressPoint(2, )"));
         Assert.Equal(2, GameEntry.DataSave.GetPlotPoint());
         Assert.Contains("\"plotPonit\":2", PlayerPrefs.GetString("PlayerData"));
@@ -135,7 +63,7 @@ public class StoryTests : Engine
     }
 
     [Fact]
-    public void LifadianMusicGameCountsAHitAndAMissThenThePlotGivesControl()
+    public void LifadianMusicGameCountsAHitAMissAndAnEarlyTapThenThePlotGivesControl()
     {
         World.Build();
         Run("wait 3");
@@ -160,7 +88,15 @@ public class StoryTests : Engine
         MusicPoint second = Assert.Single(game.leftItems);
         Run("wait 2.87");
         Assert.True(second.isMiss);
-        Play(music.Skip(5));
+        // A tap before the note reaches its gear stops it and takes it away.
+        MusicPoint early = Assert.Single(game.rightItems);
+        Run("tap rightClick");
+        Assert.Equal(0f, early.speed);
+        Run("wait 0.5");
+        Assert.DoesNotContain(early, game.rightItems);
+        Assert.False(early.isMiss);
+        Run("wait 2.5");
+        Play(music.Skip(7));
         Assert.True(Until(() => completed, 5));
         Assert.False(Player.IsController);
         Play(Section("The phone rings"));
@@ -169,12 +105,15 @@ public class StoryTests : Engine
     }
 
     [Fact]
-    public void XiulijiePlotGivesControl()
+    public void XiulijiePlotGivesControlAndTheTouchTriggerOnTheWayMakesTheDogBark()
     {
         Continue(3);
         Assert.Equal(Constant.Scene.xiulijie, Chapter.curScene.scene);
         Assert.False(Player.IsController);
         Assert.True(Until(() => Player.IsController, 10));
+        Assert.False(Printed("audio Dog: play bark"));
+        Play(Section("xiulijie").Skip(1));
+        Assert.True(Printed("audio Dog: play bark"));
     }
 
     [Fact]
@@ -185,6 +124,20 @@ public class StoryTests : Engine
         Assert.True(Until(() => Player.IsController, 25));
         Assert.True(1 == lines.Count(l => l == "block 1000001_05"), string.Join("\n", lines.Where(l => l.StartsWith("block"))));
         Assert.DoesNotContain(lines, l => l.EndsWith("already running"));
+
+        // lili's first talk, then her random one.
+        GameObject act = Chapter.GetRoleController(RoleID.lili).transform.Find("role/act").gameObject;
+        Run("stick 1");
+        Assert.True(Until(() => act.activeSelf, 8));
+        Run("stick 0");
+        foreach (string block in new[] { "block 0_00", "block 0_01" })
+        {
+            Assert.True(Until(() => UIGame.inst.Interact.activeSelf, 5));
+            Run("tap Interact");
+            Assert.True(Until(() => Printed(block), 6), block);
+            Run("wait 0.5");
+            Run("tap");
+        }
     }
 
     [Fact]
@@ -211,6 +164,12 @@ public class StoryTests : Engine
         Run("tap bu");
         Say("107", "108");
         Assert.True(Until(() => Player.IsController, 10));
+
+        // The hand kept by the plot is the pose that both show.
+        ((PlotCaihuadi)Chapter.curScene.scenePlot).OnShowAnim();
+        Run("wait 1.1");
+        Assert.Equal(2f, Player.GetComponent<Animator>().GetFloat("fingerGuessType"));
+        Assert.Equal(2f, Chapter.GetRoleController(RoleID.lili).transform.Find("role").GetComponent<Animator>().GetFloat("fingerGuessType"));
     }
 
     [Fact]
@@ -226,7 +185,8 @@ public class StoryTests : Engine
         Assert.Equal(0.7f, monsters.roleHp.hplabel.fillAmount, 3);
         int end = section.IndexOf("show end/Image");
         Play(section.Skip(skill + 3).Take(end - skill - 3));
-        Assert.True(Printed("block monsters_complete"));
+        Assert.Equal(3, lines.Count(l => l == "block monsters_ready"));
+        Assert.True(lines.IndexOf("block monsters_end_3") < lines.IndexOf("block monsters_complete"));
         Assert.True(Printed("sdk requestSdkGameProgressPoint(7, )"));
         Assert.True(Printed("view UIEnd(Clone): show"));
         Assert.Equal(0, GameEntry.DataSave.GetPlotPoint());
@@ -234,5 +194,25 @@ public class StoryTests : Engine
         Run("tap end/Image");
         Assert.Equal(menus + 1, lines.Count(l => l == "view UIMain(Clone): show"));
         Assert.True(Printed("view UIEnd(Clone): hide"));
+    }
+
+    [Fact]
+    public void UIInteractRunsItsPartOfTheFlowAndChapterEndOpensTheEndForm()
+    {
+        InControl();
+        var ui = World.Node(Chapter.curScene.transform, "uiInteract", typeof(UIInteract)).GetComponent<UIInteract>();
+        ui.roleID = "door2";
+        ui.startPart = "a";
+        ui.OnAct();
+        Run("wait 0.5");
+        Run("tap");
+        ui.roleID = "5";
+        ui.startPart = "";
+        ui.OnAct();
+        Assert.Equal(new[] { "block door2_a", "block 5" }, lines.Where(l => l.StartsWith("block")));
+
+        World.Node(Chapter.curScene.transform, "end", typeof(ChapterEnd)).GetComponent<ChapterEnd>().OnAct();
+        Assert.True(Printed("view UIEnd(Clone): show"));
+        Assert.Same(UIEnd.inst, GameEntry.UI.GetUIForm(UIFormId.UIEnd));
     }
 }

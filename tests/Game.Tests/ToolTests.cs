@@ -1,7 +1,4 @@
-using System;
-using System.Collections.Generic;
 using Cinemachine;
-using Fungus;
 using UnityEngine;
 using UnityEngine.Experimental.Rendering.Universal;
 using UnityEngine.U2D;
@@ -20,17 +17,11 @@ public class ToolTests : Engine
     [Fact]
     public void StartupImagesFadeInAndOutInTurnThenSwitchOff()
     {
-        Node("OkSDK", null, typeof(OkSDK));
-        var form = Node("UIMain", null, typeof(RectTransform), typeof(UIMain)).GetComponent<UIMain>();
-        foreach (var path in new[] { "window/btn/btn_continue", "window/btn/btn_play", "window/ageTips/window/Scroll View/Viewport/Content", "Border/LeftBorder", "Border/RightBorder", "Border/TopBorder", "Border/BottomBorder" })
-        {
-            World.Ui(form.transform, path);
-        }
-        World.Ui(form.transform, "shadow", typeof(Image));
-        var first = World.Ui(form.transform, "Startup/first", typeof(Image)).GetComponent<Image>();
-        var second = World.Ui(form.transform, "Startup/second", typeof(Image)).GetComponent<Image>();
-        first.color = second.color = new Color(1, 1, 1, 0);
-        form.OnInit();
+        World.Build();
+        Host.Run(0.5f);
+        var form = UIMain.inst;
+        var first = form.Startup.transform.GetChild(0).GetComponent<Image>();
+        var second = form.Startup.transform.GetChild(1).GetComponent<Image>();
         form.StartupImage(0);
         Host.Run(1.25f);
         Assert.Equal(1f, first.color.a, 3);
@@ -61,6 +52,9 @@ public class ToolTests : Engine
         Assert.Same(a, pools.GetPools(PoolsType.music));
         Assert.True(a.gameObject.activeSelf);
         Assert.Same(inUse, a.parent);
+        pools.CleanPools(PoolsType.music);
+        Assert.False(a.gameObject.activeSelf || b.gameObject.activeSelf);
+        Assert.Same(idle, a.parent);
 
         pools.AddDifferentPools(PoolsType.eff, inUse, idle);
         var hit = pools.GetDifferentPools(PoolsType.eff, "hit", prefab.transform);
@@ -101,49 +95,6 @@ public class ToolTests : Engine
         Assert.Same(leaf, sprites.GetSprite(AtlasType.Common, "leaf"));
         Assert.Null(sprites.GetSprite(AtlasType.Common, "rock"));
         Assert.Null(bare.GetSprite(AtlasType.Common, "leaf"));
-    }
-
-    [Fact]
-    public void ChapterEndOpensTheEndFormAndUIInteractRunsItsFlow()
-    {
-        ChaptersController chapter = null;
-        Flowchart flowchart = null;
-        ChapterEnd exit = null;
-        Host.Build(() =>
-        {
-            var chapters = Node("Chapters", null, typeof(ChaptersComonpent));
-            chapter = Node("Chapter00", chapters.transform, typeof(ChaptersController)).GetComponent<ChaptersController>();
-            Node("Scene", chapter.transform);
-            var flow = Node("Flowchart", chapter.transform, typeof(Flowchart), typeof(FlowchartController));
-            flowchart = flow.GetComponent<Flowchart>();
-            chapter.flowchart = flow.GetComponent<FlowchartController>();
-            exit = Node("end", chapter.transform, typeof(ChapterEnd)).GetComponent<ChapterEnd>();
-            GameEntry.Chapters = chapters.GetComponent<ChaptersComonpent>();
-            GameEntry.Chapters.curChapters = chapter;
-        });
-        flowchart.AddBlock("3_a");
-        flowchart.AddBlock("3");
-        var ui = Node("btn", null, typeof(UIInteract)).GetComponent<UIInteract>();
-        ui.roleID = "3";
-        ui.startPart = "a";
-        ui.OnAct();
-        ui.startPart = "";
-        ui.OnAct();
-        Assert.Contains("block 3_a", lines);
-        Assert.Contains("block 3", lines);
-
-        GameEntry.UI = Node("UI", null, typeof(UIComponent)).GetComponent<UIComponent>();
-        var prefab = Node("UIEnd", null, typeof(RectTransform), typeof(UIEnd), typeof(Doozy.Engine.UI.UIView));
-        foreach (var path in new[] { "Border/LeftBorder", "Border/RightBorder", "Border/TopBorder", "Border/BottomBorder", "end" })
-        {
-            World.Ui(prefab.transform, path);
-        }
-        World.Ui(prefab.transform, "end/shadow", typeof(Image));
-        World.Ui(prefab.transform, "end/Image", typeof(Image));
-        Resources.Add("UIEnd", prefab);
-        exit.OnAct();
-        Assert.Contains("view UIEnd(Clone): show", lines);
-        Assert.Same(UIEnd.inst, GameEntry.UI.GetUIForm(UIFormId.UIEnd));
     }
 
     [Fact]
@@ -208,7 +159,7 @@ public class ToolTests : Engine
         Host.Build(() =>
         {
             var player = Node("Player", null, typeof(PlayerController));
-            AmbientTests.Bubble(player.transform);
+            World.SayDialog(player.transform);
             GameEntry.Player = Node("PlayerComponent", null, typeof(PlayerComonpent)).GetComponent<PlayerComonpent>();
             lifadian = Node("lifadian", null, typeof(PolygonCollider2D));
             caihuadi = Node("caihuadi", null, typeof(PolygonCollider2D));

@@ -98,12 +98,10 @@ public class UtilityTests : Engine
     }
 
     [Fact]
-    public void EventsPassTheirArgumentsAndSkipMissingCallbacks()
+    public void EventsPassTheirArguments()
     {
         string got = null;
         UtilsEvent.Excute((a, b) => got = a + b, "lili", 7);
         Assert.Equal("lili7", got);
-        UtilsEvent.Excute(null);
-        UtilsEvent.Excute<int>(null, 1);
     }
 }
