@@ -19,10 +19,6 @@ namespace UnityEngine
         /// <summary>In time order.</summary>
         public Keyframe[] keys;
 
-        public AnimationCurve() : this(new Keyframe[0])
-        {
-        }
-
         public AnimationCurve(params Keyframe[] keys)
         {
             this.keys = keys;

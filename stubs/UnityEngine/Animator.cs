@@ -43,12 +43,11 @@ namespace UnityEngine
         /// <summary>
         /// Adds a clip of the controller, with events as (time, method) or (time, method, argument).
         /// </summary>
-        public Clip AddClip(string name, float length, string enter = null, params Event[] events)
+        public void AddClip(string name, float length, string enter = null, params Event[] events)
         {
             var clip = new Clip { name = name, length = length, enter = enter, isDefault = enter == null };
             clip.events.AddRange(events);
             clips.Add(clip);
-            return clip;
         }
 
         public static Event At(float time, string method, object argument = null)
@@ -86,7 +85,6 @@ namespace UnityEngine
         }
 
         public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { return floats.TryGetValue(name, out var v) ? v : 0; }
 
         public bool GetBool(string name) { return bools.TryGetValue(name, out var v) && v; }
 
@@ -132,7 +130,7 @@ namespace UnityEngine
             {
                 if (e.time >= from && e.time < stateTime || e.time <= 0 && from == 0 && stateTime > 0)
                 {
-                    gameObject.SendMessage(e.method, e.argument, SendMessageOptions.DontRequireReceiver);
+                    gameObject.SendMessage(e.method, e.argument);
                     if (current != clip)
                     {
                         return;

@@ -5,6 +5,5 @@ namespace UnityEngine
     {
         public float alpha = 1;
         public bool blocksRaycasts = true;
-        public bool interactable = true;
     }
 }

@@ -35,16 +35,6 @@ namespace UnityEngine
             return gameObjectValue.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return gameObjectValue.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return gameObjectValue.GetComponents<T>();
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             return gameObjectValue.GetComponentInChildren<T>(includeInactive);
@@ -58,11 +48,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             return gameObjectValue.GetComponentInParent<T>();
-        }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            gameObjectValue.SendMessage(methodName, value, options);
         }
     }
 }

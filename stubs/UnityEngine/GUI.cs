@@ -4,7 +4,6 @@ namespace UnityEngine
     public enum TextAnchor
     {
         UpperLeft,
-        MiddleCenter,
     }
 
     public static class GUI

@@ -5,26 +5,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver,
-    }
-
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfValue = true;
         internal bool asset;
         public int layer;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
-
-        public GameObject(string name) : this(name, false)
-        {
-        }
 
         public GameObject(string name, params Type[] types) : this(name, types.Contains(typeof(RectTransform)))
         {
@@ -47,11 +33,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return (Transform)components[0]; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         internal bool InAsset
@@ -189,7 +170,7 @@ namespace UnityEngine
         /// Calls the method of that name on every MonoBehaviour here; one that returns an
         /// IEnumerator is started as a coroutine, as animation events do.
         /// </summary>
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        public void SendMessage(string methodName, object value = null)
         {
             foreach (var behaviour in GetComponents<MonoBehaviour>())
             {

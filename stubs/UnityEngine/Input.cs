@@ -5,10 +5,9 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Space, Return, Escape,
-        LeftArrow, RightArrow, UpArrow, DownArrow,
+        A, D, E, Q, S, W,
+        Space,
+        LeftArrow, RightArrow,
     }
 
     public static class Input

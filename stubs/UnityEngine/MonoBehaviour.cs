@@ -15,14 +15,6 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.done = true;
-            }
-        }
-
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (var c in Host.coroutines)

@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public enum HideFlags
     {
-        None = 0,
         DontSave = 52,
     }
 
@@ -56,11 +55,6 @@ namespace UnityEngine
         public override int GetHashCode()
         {
             return base.GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            return name;
         }
 
         public static void Destroy(Object obj)

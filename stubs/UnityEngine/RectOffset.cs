@@ -6,7 +6,5 @@ namespace UnityEngine
     {
         public int left;
         public int right;
-        public int top;
-        public int bottom;
     }
 }

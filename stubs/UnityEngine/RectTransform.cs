@@ -14,7 +14,6 @@ namespace UnityEngine
         {
             Left,
             Right,
-            Top,
             Bottom,
         }
 

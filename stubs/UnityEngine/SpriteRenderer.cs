@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public class SpriteRenderer : Behaviour
     {
-        public Sprite sprite;
         public Color color = Color.white;
         public int sortingOrder;
         public int sortingLayerID;

@@ -5,9 +5,9 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
-        public static float deltaTime { get; internal set; } = 1f / 60f;
+        public static float deltaTime { get; } = 1f / 60f;
         public static float unscaledDeltaTime { get { return deltaTime; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get; } = 0.02f;
         public static int frameCount { get; internal set; }
     }
 }

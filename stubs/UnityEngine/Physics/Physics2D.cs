@@ -79,7 +79,7 @@ namespace UnityEngine
                     {
                         if (!hit || d < hit.distance)
                         {
-                            hit = new RaycastHit2D { collider = c, point = p, distance = d };
+                            hit = new RaycastHit2D { collider = c, distance = d };
                         }
                         break;
                     }

@@ -4,7 +4,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
         public float distance;
 
         public static implicit operator bool(RaycastHit2D hit)

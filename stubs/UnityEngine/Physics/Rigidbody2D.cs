@@ -18,8 +18,6 @@ namespace UnityEngine
         FreezePositionX = 1,
         FreezePositionY = 2,
         FreezeRotation = 4,
-        FreezePosition = 3,
-        FreezeAll = 7,
     }
 
     public class Rigidbody2D : Component

@@ -7,7 +7,6 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single,
         Additive,
     }
 
@@ -21,7 +20,7 @@ namespace UnityEngine.SceneManagement
             scenes[name] = build;
         }
 
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             var op = new AsyncOperation { sceneName = sceneName };
             loading.Add(op);

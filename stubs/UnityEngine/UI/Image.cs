@@ -3,7 +3,6 @@ namespace UnityEngine.UI
 {
     public class Image : Graphic
     {
-        public Sprite sprite;
         public float fillAmount = 1;
     }
 }
