@@ -223,16 +223,12 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
-        /// <summary>Stops the tween; with complete, first lands it on its end and calls OnComplete.</summary>
-        public static void Kill(this Tween t, bool complete = false)
+        /// <summary>Stops the tween where it is.</summary>
+        public static void Kill(this Tween t)
         {
             if (t == null)
             {
                 return;
-            }
-            if (complete)
-            {
-                t.Complete();
             }
             t.active = false;
         }

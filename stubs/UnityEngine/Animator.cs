@@ -29,11 +29,7 @@ namespace UnityEngine
         [SerializeField]
         private List<Clip> clips = new List<Clip>();
         [NonSerialized]
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        [NonSerialized]
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        [NonSerialized]
-        readonly HashSet<string> triggers = new HashSet<string>();
         [NonSerialized]
         Clip current;
         [NonSerialized]
@@ -72,19 +68,23 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Enters the clip that this trigger or bool starts; false when there is none.
+        /// Enters the clip that this trigger or bool starts, if there is one.
         /// </summary>
-        bool EnterOn(string parameter)
+        void EnterOn(string parameter)
         {
             Clip clip = clips.Find(c => c.enter == parameter);
             if (clip != null)
             {
                 Enter(clip);
             }
-            return clip != null;
         }
 
-        public void SetFloat(string name, float value) { floats[name] = value; }
+        /// <summary>
+        /// Floats only steer blends, which are not played here, so they are not kept.
+        /// </summary>
+        public void SetFloat(string name, float value)
+        {
+        }
 
         public bool GetBool(string name) { return bools.TryGetValue(name, out var v) && v; }
 
@@ -100,15 +100,14 @@ namespace UnityEngine
 
         public void SetTrigger(string name)
         {
-            if (!EnterOn(name))
-            {
-                triggers.Add(name);
-            }
+            EnterOn(name);
         }
 
+        /// <summary>
+        /// A trigger without a clip is not kept, so there is nothing to reset.
+        /// </summary>
         public void ResetTrigger(string name)
         {
-            triggers.Remove(name);
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
