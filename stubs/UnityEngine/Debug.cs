@@ -1,4 +1,4 @@
-// Stand-in for Unity's Debug: messages are printed as they are.
+// Stand-in for Unity's Debug: messages are printed as they are, through Host.Log.
 using System;
 
 namespace UnityEngine
@@ -7,17 +7,17 @@ namespace UnityEngine
     {
         public static void Log(object message)
         {
-            Console.WriteLine(message);
+            Host.Log(Convert.ToString(message));
         }
 
         public static void LogWarning(object message)
         {
-            Console.WriteLine(message);
+            Host.Log(Convert.ToString(message));
         }
 
         public static void LogError(object message)
         {
-            Console.WriteLine(message);
+            Host.Log(Convert.ToString(message));
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using brinezo;
 using Cinemachine;
 using Doozy.Engine.UI;
@@ -169,19 +168,9 @@ public class CameraUiSdkTests : Engine
         demo.init();
         Host.Frame();
         Assert.Equal(new[] { "sdk setUnityGameObjectName(SdkDemo)", "sdk requestSdkInit()", "sdk requestSdkLogin()" }, lines);
-        var console = new StringWriter();
-        TextWriter old = Console.Out;
-        Console.SetOut(console);
-        try
-        {
-            demo.pay();
-            Host.Frame();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
+        demo.pay();
+        Host.Frame();
         Assert.Contains("sdk requestSdkPay(com.xxx.xxx, 1234567890, 1, 商品名称)", lines);
-        Assert.Contains("not paid", console.ToString());
+        Assert.Contains("not paid: no billing service here", lines);
     }
 }
