@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -9,13 +8,6 @@ using Xunit;
 /// </summary>
 public abstract class InGame : Engine
 {
-    protected readonly List<string> lines = new List<string>();
-
-    protected InGame()
-    {
-        Host.Output = lines.Add;
-    }
-
     protected static void RunUntil(Func<bool> done, float seconds)
     {
         for (int i = 0; i < seconds * 60 && !done(); i++)
