@@ -53,7 +53,7 @@ namespace Fungus
             }
         }
 
-        private Character FindCharacter(Flowchart flowchart)
+        Character FindCharacter(Flowchart flowchart)
         {
             if (string.IsNullOrEmpty(characterPath))
             {
@@ -76,7 +76,7 @@ namespace Fungus
     /// </summary>
     public class Call : Command
     {
-        private readonly Action<Flowchart> action;
+        readonly Action<Flowchart> action;
 
         public Call(Action action)
         {

@@ -12,8 +12,8 @@ namespace Fungus
         protected List<Block> blocks;
 
         // Per-run state, not copied to clones.
-        private Dictionary<string, bool> booleanVariables;
-        private List<string> runningBlocks;
+        Dictionary<string, bool> booleanVariables;
+        List<string> runningBlocks;
 
         /// <summary>
         /// Adds a block, or replaces the block of the same name.
@@ -75,7 +75,7 @@ namespace Fungus
             return booleanVariables != null && booleanVariables.TryGetValue(key, out value) && value;
         }
 
-        private Block FindBlock(string name)
+        Block FindBlock(string name)
         {
             if (blocks == null)
             {
@@ -84,7 +84,7 @@ namespace Fungus
             return blocks.Find(b => b.name == name);
         }
 
-        private IEnumerator RunBlock(Block block)
+        IEnumerator RunBlock(Block block)
         {
             if (block.commands != null)
             {
@@ -96,7 +96,7 @@ namespace Fungus
             runningBlocks.Remove(block.name);
         }
 
-        private void OnDisable()
+        void OnDisable()
         {
             // Coroutines stop with the object, so no block is running any more.
             if (runningBlocks != null)

@@ -15,7 +15,7 @@ namespace Fungus
         // made while no line waits stays set until used or cleared.
         protected bool inputFlag;
 
-        private void Update()
+        void Update()
         {
             if (Input.GetMouseButtonDown(0))
             {
@@ -67,7 +67,7 @@ namespace Fungus
             }
         }
 
-        private static void SetText(Text text, string value)
+        static void SetText(Text text, string value)
         {
             if (text != null)
             {

@@ -8,7 +8,7 @@ namespace Fungus
         [SerializeField]
         protected AudioClip soundEffect;
 
-        private AudioSource audioSource;
+        AudioSource audioSource;
 
         protected virtual void Awake()
         {
@@ -35,7 +35,7 @@ namespace Fungus
             }
         }
 
-        private void FindAudioSource()
+        void FindAudioSource()
         {
             if (audioSource == null)
             {

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.AnimationCurve (used as a DOTween ease): keys joined by straight lines.
-
 namespace UnityEngine
 {
     public struct Keyframe

@@ -27,7 +27,7 @@ namespace UnityEngine
         }
 
         [SerializeField]
-        private List<Clip> clips = new List<Clip>();
+        List<Clip> clips = new List<Clip>();
         [NonSerialized]
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         [NonSerialized]

@@ -1,5 +1,7 @@
 // Stand-in for Unity's AudioSource: plays without sound, its time running while it plays; each
 // start and stop is printed.
+using System;
+
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -8,7 +10,7 @@ namespace UnityEngine
         public bool loop;
         public float volume = 1;
         public float time;
-        [System.NonSerialized]
+        [NonSerialized]
         bool playing;
 
         public bool isPlaying

@@ -4,7 +4,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         [SerializeField]
-        private bool enabledValue = true;
+        bool enabledValue = true;
 
         public bool enabled
         {

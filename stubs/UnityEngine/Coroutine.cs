@@ -1,5 +1,6 @@
 // Stand-in for Unity's coroutines: a Coroutine runs its IEnumerator (and nested ones) and resumes
 // on the yields that the frame loop knows.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -94,7 +95,7 @@ namespace UnityEngine
                 {
                     more = top.MoveNext();
                 }
-                catch (System.Exception e)
+                catch (Exception e)
                 {
                     done = true;
                     Host.Error(e);

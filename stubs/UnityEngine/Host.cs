@@ -1,6 +1,7 @@
 // The engine stand-in's frame loop, run by the host program or a test: Unity's message order at
 // 60 frames a second with fixed steps of 0.02 s, key and tap input, and the printed event lines.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -271,7 +272,7 @@ namespace UnityEngine
             try
             {
                 object result = method.Invoke(c, method.GetParameters().Length == 0 ? null : new[] { arg });
-                if (result is System.Collections.IEnumerator routine && c is MonoBehaviour mb)
+                if (result is IEnumerator routine && c is MonoBehaviour mb)
                 {
                     mb.StartCoroutine(routine);
                 }

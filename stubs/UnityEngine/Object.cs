@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.Object: names, the implicit bool of a missing or destroyed
 // object, Instantiate (deep clone of a GameObject hierarchy) and Destroy at the end of the frame.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -14,7 +15,7 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        private string objectName = "";
+        string objectName = "";
         public HideFlags hideFlags;
 
         public virtual string name
@@ -172,9 +173,9 @@ namespace UnityEngine
             {
                 return inside;
             }
-            if (value is System.Collections.IList list && !(value is Array) && value.GetType().IsGenericType)
+            if (value is IList list && !(value is Array) && value.GetType().IsGenericType)
             {
-                var copy = (System.Collections.IList)Activator.CreateInstance(value.GetType());
+                var copy = (IList)Activator.CreateInstance(value.GetType());
                 foreach (var item in list)
                 {
                     copy.Add(Repoint(item, map));

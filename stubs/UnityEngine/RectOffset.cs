@@ -1,7 +1,9 @@
 // Stand-in for Unity's RectOffset.
+using System;
+
 namespace UnityEngine
 {
-    [System.Serializable]
+    [Serializable]
     public class RectOffset
     {
         public int left;

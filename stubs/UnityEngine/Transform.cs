@@ -9,9 +9,9 @@ namespace UnityEngine
         internal Transform parentValue;
         internal readonly List<Transform> children = new List<Transform>();
         [SerializeField]
-        private Vector3 localPositionValue;
+        Vector3 localPositionValue;
         [SerializeField]
-        private Vector3 localScaleValue = Vector3.one;
+        Vector3 localScaleValue = Vector3.one;
         public Vector3 localEulerAngles;
 
         public Transform parent

@@ -4,7 +4,7 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         [SerializeField]
-        private Color m_Color = Color.white;
+        Color m_Color = Color.white;
         public bool raycastTarget = true;
 
         public virtual Color color
