@@ -17,7 +17,7 @@ namespace Fungus
     /// <summary>
     /// Says a line through a character's SetSayDialog and waits until the dialog is done.
     /// characterPath names the speaking Character's object by its path from the flowchart's
-    /// parent (for example "Roles/lili/role"); without one the flowchart's own Character speaks.
+    /// parent; without one the flowchart's own Character speaks.
     /// </summary>
     public class Say : Command
     {
@@ -71,8 +71,8 @@ namespace Fungus
     }
 
     /// <summary>
-    /// Runs code. The form that takes the flowchart lets the code find objects of the running
-    /// (cloned) chapter.
+    /// Runs code. The form that takes the flowchart lets the code find objects through the
+    /// flowchart that runs it, a clone's own among them.
     /// </summary>
     public class Call : Command
     {
