@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.AnimationCurve (used as a DOTween ease): keys joined by straight lines.
-
 namespace UnityEngine
 {
     public struct Keyframe
@@ -18,10 +17,6 @@ namespace UnityEngine
     {
         /// <summary>In time order.</summary>
         public Keyframe[] keys;
-
-        public AnimationCurve() : this(new Keyframe[0])
-        {
-        }
 
         public AnimationCurve(params Keyframe[] keys)
         {

@@ -27,13 +27,11 @@ namespace UnityEngine
         }
 
         [SerializeField]
-        private List<Clip> clips = new List<Clip>();
+        List<Clip> clips = new List<Clip>();
         [NonSerialized]
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         [NonSerialized]
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        [NonSerialized]
-        readonly HashSet<string> triggers = new HashSet<string>();
         [NonSerialized]
         Clip current;
         [NonSerialized]
@@ -43,12 +41,11 @@ namespace UnityEngine
         /// <summary>
         /// Adds a clip of the controller, with events as (time, method) or (time, method, argument).
         /// </summary>
-        public Clip AddClip(string name, float length, string enter = null, params Event[] events)
+        public void AddClip(string name, float length, string enter = null, params Event[] events)
         {
             var clip = new Clip { name = name, length = length, enter = enter, isDefault = enter == null };
             clip.events.AddRange(events);
             clips.Add(clip);
-            return clip;
         }
 
         public static Event At(float time, string method, object argument = null)
@@ -73,16 +70,15 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Enters the clip that this trigger or bool starts; false when there is none.
+        /// Enters the clip that this trigger or bool starts, if there is one.
         /// </summary>
-        bool EnterOn(string parameter)
+        void EnterOn(string parameter)
         {
             Clip clip = clips.Find(c => c.enter == parameter);
             if (clip != null)
             {
                 Enter(clip);
             }
-            return clip != null;
         }
 
         public void SetFloat(string name, float value) { floats[name] = value; }
@@ -102,15 +98,14 @@ namespace UnityEngine
 
         public void SetTrigger(string name)
         {
-            if (!EnterOn(name))
-            {
-                triggers.Add(name);
-            }
+            EnterOn(name);
         }
 
+        /// <summary>
+        /// A trigger without a clip is not kept, so there is nothing to reset.
+        /// </summary>
         public void ResetTrigger(string name)
         {
-            triggers.Remove(name);
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -132,7 +127,7 @@ namespace UnityEngine
             {
                 if (e.time >= from && e.time < stateTime || e.time <= 0 && from == 0 && stateTime > 0)
                 {
-                    gameObject.SendMessage(e.method, e.argument, SendMessageOptions.DontRequireReceiver);
+                    gameObject.SendMessage(e.method, e.argument);
                     if (current != clip)
                     {
                         return;

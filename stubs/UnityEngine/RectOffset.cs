@@ -1,12 +1,12 @@
 // Stand-in for Unity's RectOffset.
+using System;
+
 namespace UnityEngine
 {
-    [System.Serializable]
+    [Serializable]
     public class RectOffset
     {
         public int left;
         public int right;
-        public int top;
-        public int bottom;
     }
 }
