@@ -10,9 +10,9 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-    public static void Main()
+    public static void Main(string[] args)
     {
-        World.Build();
+        World.Build(!args.Contains("keyboard"));
         string line;
         while ((line = Console.ReadLine()) != null)
         {

@@ -17,14 +17,17 @@ public static class World
     public const int BorderLayer = 9;
     public static DogComonpent Dog;
 
-    public static void Build()
+    /// <summary>
+    /// Builds the world; a PC build's inspector turns the joystick off.
+    /// </summary>
+    public static void Build(bool joystick = true)
     {
         LayerMask.SetName(PlayerLayer, "Player");
         LayerMask.SetName(BorderLayer, "Border");
         SceneManager.Register("Game", BuildGameScene);
         Host.Build(() =>
         {
-            BuildEntryScene();
+            BuildEntryScene(joystick);
             BuildAssets();
         });
     }
@@ -108,9 +111,9 @@ public static class World
         Resources.Add("Chapter/Chapter00", Chapter00.Build());
     }
 
-    static void BuildEntryScene()
+    static void BuildEntryScene(bool joystick)
     {
-        Node(null, "GameEntry", typeof(GameEntry));
+        Get<GameEntry>(null, "GameEntry").isJoystick = joystick;
         var main = Node(null, "MainScene", typeof(AudioSource));
         main.GetComponent<AudioSource>().clip = Clip("main", 60);
         main.GetComponent<AudioSource>().loop = true;
