@@ -129,6 +129,8 @@ public static class Program
         string what = go.GetComponent<Text>() != null ? "text \"" + go.GetComponent<Text>().text + "\""
             : go.GetComponent<Graphic>() != null ? "alpha " + go.GetComponent<Graphic>().color.a.ToString("F2")
             : go.GetComponent<SpriteRenderer>() != null ? "alpha " + go.GetComponent<SpriteRenderer>().color.a.ToString("F2") : "";
-        Console.WriteLine(string.Format("{0}: {1} at {2} {3}", name, go.activeInHierarchy ? "active" : "inactive", go.transform.position, what));
+        var anim = go.GetComponent<Animator>();
+        what += anim != null ? " clip " + (anim.clipName ?? "none") : "";
+        Console.WriteLine(string.Format("{0}: {1} at {2} {3}", name, go.activeInHierarchy ? "active" : "inactive", go.transform.position, what.Trim()));
     }
 }

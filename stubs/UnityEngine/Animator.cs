@@ -113,6 +113,12 @@ namespace UnityEngine
             triggers.Remove(name);
         }
 
+        // The current clip's name, null when none; for the host to print.
+        public string clipName
+        {
+            get { return current?.name; }
+        }
+
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             float length = current == null ? 1 : current.length;
