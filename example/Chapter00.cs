@@ -37,6 +37,7 @@ public static class Chapter00
         flow = flowchart.GetComponent<Flowchart>();
         controller.flowchart = flowchart.GetComponent<FlowchartController>();
         controller.roleManager = BuildRoles();
+        BuildUISayDialogs();
         controller.miniGame = MiniGames.Build(root);
         for (int i = 0; i < scenes.Length; i++)
         {
@@ -90,6 +91,16 @@ public static class Chapter00
         box.isTrigger = true;
         box.size = new Vector2(width, height);
         return box;
+    }
+
+    /// <summary>
+    /// The full-screen dialog: its writer with click sound, and the story text it finds.
+    /// </summary>
+    static void BuildUISayDialogs()
+    {
+        var go = Ui(root, "UISayDialogs", typeof(AudioSource), typeof(Writers), typeof(WritersAudio));
+        Ui(go.transform, "Text", typeof(Text));
+        go.AddComponent<UISayDialogs>();
     }
 
     static RoleManager BuildRoles()
@@ -238,14 +249,16 @@ public static class Chapter00
         plot.radioWindow.gameObject.SetActive(false);
         plot.radioClip = Clip("radio", 3);
         plot.tapeClip = Clip("tape", 10);
-        plot.radioSource = At(scene, "radio", -1, 0, typeof(AudioSource)).GetComponent<AudioSource>();
+        plot.radioSource = At(scene, "radio", -1, 0, typeof(AudioSource), typeof(Character)).GetComponent<AudioSource>();
+        // The radio speaks its block through the full-screen dialog.
+        plot.radioSource.GetComponent<Character>().SetSayDialog = root.GetComponentInChildren<UISayDialogs>(true);
         plot.teleSource = At(phone, "ring", 0, 0, typeof(AudioSource)).GetComponent<AudioSource>();
         plot.teleSource.clip = Clip("ring", 2);
         plot.teleSource.loop = true;
         string path = "Scene/" + s;
         Block("1000001_00", null, Do<PlotLifadian>(path, p => p.OnMusicGameReady()));
         Block("1000001_01", null, PlayerDone());
-        Block("1000001_02", null, Do<PlotLifadian>(path, p => p.OnRadioPolt()));
+        Block("1000001_02", path + "/radio", Do<PlotLifadian>(path, p => p.OnRadioPolt()));
         Block("1000001_03", null, Do<PlotLifadian>(path, p => p.OnPlotComplete()));
     }
 
