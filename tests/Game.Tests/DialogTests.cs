@@ -62,23 +62,6 @@ public class DialogTests : InGame
     }
 
     [Fact]
-    public void TheRadioBlockIsSaidThroughTheFullScreenDialogUntilATap()
-    {
-        Continue();
-        var flow = GameEntry.Chapters.curChapters.flowchart;
-        var radio = flow.transform.parent.Find("Scene/lifadian/radio").GetComponent<Character>();
-        var dialog = Assert.IsType<UISayDialogs>(radio.SetSayDialog);
-        flow.DoFlowPlayer("02");
-        Host.Run(1);
-        Assert.Contains("say radio: (1000001_02)", lines);
-        Assert.Equal("(1000001_02)", dialog.GetComponentInChildren<Text>().text);
-        Assert.True(flow.isFlowing);
-        Host.Tap();
-        Host.Run(0.1f);
-        Assert.False(flow.isFlowing);
-    }
-
-    [Fact]
     public void ItemFlowShowsTheThinkTipThenIdles()
     {
         var player = InControl();

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Fungus;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -63,7 +65,7 @@ public class StoryTests : InGame
     }
 
     [Fact]
-    public void LifadianMusicGameCountsAHitAMissAndAnEarlyTapThenThePlotGivesControl()
+    public void LifadianMusicGameCountsAHitAMissAndAnEarlyTapThenTheRadioSpeaksFullScreenAndThePlotGivesControl()
     {
         World.Build();
         Run("wait 3");
@@ -101,6 +103,10 @@ public class StoryTests : InGame
         Assert.False(Player.IsController);
         Play(Section("The phone rings"));
         Assert.True(Until(() => Player.IsController, 3));
+        // The radio's line went through the full-screen dialog, and a tap moved on to block 03.
+        var radio = Chapter.curScene.transform.Find("radio").GetComponent<Character>();
+        Assert.Equal("(1000001_02)", Assert.IsType<UISayDialogs>(radio.SetSayDialog).GetComponentInChildren<Text>().text);
+        Assert.True(lines.IndexOf("say radio: (1000001_02)") < lines.IndexOf("block 1000001_03"));
         Assert.Equal(0, GameEntry.DataSave.GetPlotPoint());
     }
 
