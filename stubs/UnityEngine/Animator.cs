@@ -108,7 +108,9 @@ namespace UnityEngine
         {
         }
 
-        // The current clip's name, null when none; for the host to print.
+        /// <summary>
+        /// The current clip's name, null when none; for the host to print.
+        /// </summary>
         public string clipName
         {
             get { return current?.name; }
