@@ -359,9 +359,11 @@ public static class Chapter00
         {
             Block("1000001_" + id, null, Do<PlotCaihuadi>(path, p => p.OnPlotComplete()));
         }
+        // The wait stands in for the player's hand clip, whose end calls PlotComplete, so the hand
+        // that OnShowAnim shows after a second is held until the reset a second after that call.
         foreach (var id in new[] { "102", "105", "107" })
         {
-            Block("1000001_" + id, null, Do<PlotCaihuadi>(path, p => p.OnShowAnim()), PlayerDone(), Do<PlotCaihuadi>(path, p => p.OnPlotComplete()));
+            Block("1000001_" + id, null, Do<PlotCaihuadi>(path, p => p.OnShowAnim()), new Wait(2), PlayerDone(), Do<PlotCaihuadi>(path, p => p.OnPlotComplete()));
         }
         for (int i = 1; i <= 4; i++)
         {

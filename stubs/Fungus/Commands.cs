@@ -1,4 +1,4 @@
-// Stand-in for Fungus: the commands of a flowchart block (say a line, call code, wait on a bool).
+// Stand-in for Fungus: the commands of a flowchart block (say a line, call code, wait a time, wait on a bool).
 using System;
 using System.Collections;
 using UnityEngine;
@@ -92,6 +92,24 @@ namespace Fungus
         {
             action(flowchart);
             yield break;
+        }
+    }
+
+    /// <summary>
+    /// Waits for a number of seconds.
+    /// </summary>
+    public class Wait : Command
+    {
+        public readonly float duration;
+
+        public Wait(float duration)
+        {
+            this.duration = duration;
+        }
+
+        public override IEnumerator Execute(Flowchart flowchart)
+        {
+            yield return new WaitForSeconds(duration);
         }
     }
 

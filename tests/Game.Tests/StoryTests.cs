@@ -154,28 +154,24 @@ public class StoryTests : InGame
         Run("wait 3");
         Run("tap shitou");
         Say("102", "103", "104");
-        FingerGuessGame game = ((PlotCaihuadi)Chapter.curScene.scenePlot).game;
-        Action<FingerGuessType> plotTakes = game.onComplete;
-        var handed = new List<FingerGuessType>();
-        game.onComplete = hand =>
-        {
-            handed.Add(hand);
-            plotTakes(hand);
-        };
         Run("wait 3");
         Run("tap jiandao");
-        Assert.Equal(new[] { FingerGuessType.jiandao }, handed);
-        Say("105", "106");
+        Say("105");
+
+        // The tapped hand is the pose that both hold for a while, then both go back to -1.
+        Animator player = Player.GetComponent<Animator>();
+        Animator lili = Chapter.GetRoleController(RoleID.lili).transform.Find("role").GetComponent<Animator>();
+        Run("wait 1.5");
+        Assert.Equal((float)FingerGuessType.jiandao, player.GetFloat("fingerGuessType"));
+        Assert.Equal((float)FingerGuessType.jiandao, lili.GetFloat("fingerGuessType"));
+        Run("wait 1");
+        Assert.Equal((float)FingerGuessType.jiandao, player.GetFloat("fingerGuessType"));
+        Assert.True(Until(() => player.GetFloat("fingerGuessType") == -1 && lili.GetFloat("fingerGuessType") == -1, 2));
+        Say("106");
         Run("wait 2");
         Run("tap bu");
         Say("107", "108");
         Assert.True(Until(() => Player.IsController, 10));
-
-        // The hand kept by the plot is the pose that both show.
-        ((PlotCaihuadi)Chapter.curScene.scenePlot).OnShowAnim();
-        Run("wait 1.1");
-        Assert.Equal(2f, Player.GetComponent<Animator>().GetFloat("fingerGuessType"));
-        Assert.Equal(2f, Chapter.GetRoleController(RoleID.lili).transform.Find("role").GetComponent<Animator>().GetFloat("fingerGuessType"));
     }
 
     [Fact]
