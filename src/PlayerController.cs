@@ -345,9 +345,9 @@ public class PlayerController : MonoBehaviour
     IEnumerator DelayTurn()
     {
         yield return new WaitForSeconds(0.2f);
-        // The state becomes run if an arrow key is held, otherwise idle; joystick input is not
-        // checked here.
-        state = (Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.RightArrow)) ? PlayerState.run : PlayerState.idle;
+        // The state becomes run if the player has control and an arrow key is held, otherwise
+        // idle, which lets a scripted move go on; joystick input is not checked here.
+        state = CanMove && (Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.RightArrow)) ? PlayerState.run : PlayerState.idle;
     }
 
 

@@ -160,6 +160,19 @@ public class FrameLoopTests : InGame
     }
 
     [Fact]
+    public void AnArrowHeldThroughTheWalkToAnItemDoesNotStallIt()
+    {
+        var player = InControl();
+        GameEntry.inst.isJoystick = false;
+        Host.Key(KeyCode.RightArrow, true);
+        // Past item 5's stand point at x -4.8, so the walk back to it starts with a turn.
+        Assert.True(Until(() => player.transform.position.x > -4.6f, 5));
+        Run("tap Interact");
+        Assert.True(Until(() => Printed("block 5"), 5));
+        Assert.InRange(player.transform.position.x, -4.85f, -4.75f);
+    }
+
+    [Fact]
     public void OneWayLimitsHoldTheOtherKeyBack()
     {
         var player = InControl();
