@@ -40,8 +40,12 @@ public class MonstersHp : MonoBehaviour
 		if (hptext != null)
 		{
 			// The text tween writes back into hp, so the next Run subtracts from the shown value;
-			// without hptext, hp never changes.
+			// without hptext, hp takes the new value at once.
 			DOTween.To(() => hp, x => { hp = x; hptext.text = string.Format("{0}/ {1}", hp, maxHp); }, _num, 1);
+		}
+		else
+		{
+			hp = _num;
 		}
 		hplabel.DOFillAmount((float)_num / (float)maxHp, 1).SetEase(Ease.Linear).OnUpdate(() =>
 		{

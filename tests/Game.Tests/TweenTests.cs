@@ -90,6 +90,13 @@ public class TweenTests : Engine
         Assert.Equal(UtilsColor.GetColor("469F3C"), bar.color);
         Host.Run(1);
         Assert.Equal(1, calls);
+
+        // Without a text the hits still add up.
+        hp.hptext = null;
+        hp.Run(3, null);
+        hp.Run(3, null);
+        Host.Run(1.1f);
+        Assert.Equal(0.1f, bar.fillAmount, 4);
     }
 
     [Fact]
