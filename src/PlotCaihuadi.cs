@@ -303,8 +303,7 @@ public class PlotCaihuadi : ScenePlot
                 if (GameEntry.inst.isJoystick)
                 {
                     // With a joystick the axis is read every tick, so moveX follows the stick;
-                    // with a keyboard moveX stays -1 after one press. It is not cleared once a
-                    // dialogue has started.
+                    // with a keyboard one press gives -1, cleared once its dialogue has started.
                     moveX = ETCInput.GetAxis("Horizontal");
                 }
                 else if (Input.GetKeyDown(KeyCode.LeftArrow))
@@ -314,6 +313,7 @@ public class PlotCaihuadi : ScenePlot
 
                 if (moveX < 0)
                 {
+                    moveX = 0;
                     isBonus = true;
                     controller.CanController(false);
                     plotDialo.SetLocalPositionX(controller.transform.localPosition.x);

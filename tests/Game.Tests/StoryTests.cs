@@ -172,6 +172,19 @@ public class StoryTests : InGame
         Run("tap bu");
         Say("107", "108");
         Assert.True(Until(() => Player.IsController, 10));
+
+        // On the keyboard each left press starts one bonus dialog.
+        GameEntry.inst.isJoystick = false;
+        for (int i = 1; i <= 2; i++)
+        {
+            Host.Key(KeyCode.LeftArrow, true);
+            Run("wait 0.1");
+            Host.Key(KeyCode.LeftArrow, false);
+            Say("100" + i);
+            Run("wait 3");
+            Assert.True(Player.IsController);
+        }
+        Assert.False(Printed("block 1000001_1003"));
     }
 
     [Fact]
