@@ -234,7 +234,7 @@ public class RoleController : MonoBehaviour
             rb2d.velocity = new Vector2(dir * moveSpeed, 0);
             yield return null;
         }
-        npc.SetLocalPositionX(targ.x);
+        npc.position = new Vector3(targ.x, npc.position.y, npc.position.z);
         rb2d.velocity = Vector2.zero;
         animator.SetBool("move", false);
         callBack?.Invoke();

@@ -90,6 +90,26 @@ public class AmbientTests : Engine
     }
 
     [Fact]
+    public void RoleWalksToItsTargetAndStaysThereUnderAMovedParent()
+    {
+        RoleController role = null;
+        Host.Build(() =>
+        {
+            var roles = Node("Roles");
+            roles.transform.position = new Vector3(2, 0, 0);
+            var go = Node("lili", roles.transform, typeof(RoleController));
+            Node("role", go.transform, typeof(Animator), typeof(Rigidbody2D));
+            role = go.GetComponent<RoleController>();
+            role.sayDialog = World.SayDialog(go.transform);
+        });
+        int done = 0;
+        role.StartCoroutine(role.MoveToPos(1, new Vector3(4, 0, 0), () => done++));
+        Host.Run(3);
+        Assert.Equal(1, done);
+        Assert.Equal(4f, role.npc.position.x, 4);
+    }
+
+    [Fact]
     public void ItemInfiniteMovesAndWrapsToZeroPastItsLimit()
     {
         var cloud = Node("cloud", null, typeof(ItemInfinite));
