@@ -34,12 +34,12 @@ public class UGUI : UIFormLogic
     protected override void OnDepthChanged(int uiGroupDepth, int depthInUIGroup)
     {
         base.OnDepthChanged(uiGroupDepth, depthInUIGroup);
-        // Only the group depth is added. With a group depth of 100 and an original depth of 5,
-        // every child canvas, inactive ones included, gets 105.
-        var canvasOrder = uiGroupDepth + OriginalDepth;
+        // The form's canvas goes to group depth + depth in group + original depth, e.g. 100 + 2 + 5
+        // = 107; every child canvas, inactive ones included, moves by as much and keeps its order.
+        var deltaDepth = uiGroupDepth + depthInUIGroup + OriginalDepth - cachedCanvas.sortingOrder;
 
         foreach (var canvas in GetComponentsInChildren<Canvas>(true))
-            canvas.sortingOrder = canvasOrder;
+            canvas.sortingOrder += deltaDepth;
     }
     /// <summary>
     /// A point just beyond the given screen edge, measured in pixels from the centre. For top, a
