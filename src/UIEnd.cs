@@ -36,9 +36,9 @@ public class UIEnd : UIEndComponent
             this.TopBorder.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical,border);
             this.BottomBorder.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical,border);
         }
-        // The ending panel's width ignores the branch taken, so in the letterbox case the top and
-        // bottom border value is taken off the width.
-        end.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal,Screen.width - border *2);
+        // The ending panel fills the 16:9 area between the side bars, 1920 reference units wide on
+        // any screen.
+        end.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal,1920);
     }
 
     public void End()

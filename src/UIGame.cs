@@ -59,6 +59,8 @@ public class UIGame : UIGameComponent
             border = (Screen.height - 1080 *  Screen.width / 1920.0f) / 2.0f * 1920/Screen.width;
             this.TopBorder.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical,border);
             this.BottomBorder.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical,border);
+            // No side bars here, so nothing is inset left and right.
+            border = 0;
         }
     }
     public override void OnShow()

@@ -34,9 +34,10 @@ public class UIMain : UIMainComponent
             border = (Screen.height - 1080 *  Screen.width / 1920.0f) / 2.0f * 1920/Screen.width;
             this.TopBorder.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical,border);
             this.BottomBorder.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical,border);
+            // No side bars here, so nothing is inset left and right.
+            border = 0;
         }
-        // Insets the menu window by the side border on both sides; on tall screens this uses the
-        // top and bottom border value.
+        // Insets the menu window by the side border on both sides.
         window.offsetMin = new Vector2(border, 0);
         window.offsetMax = new Vector2(-border, 0);
         UtilsGameObject.SetActive(shadow, true);
