@@ -22,11 +22,10 @@ public class ItemPlot : MonoBehaviour
         {
             yield break;
         }
-        if (index >= paths.Count)
+        if (index >= paths.Count - 1)
         {
             yield break;
         }
-        // Index is incremented before use, so a call when index is Count-1 reads past the list.
         index++;
         //到终点时速度变慢
         if (index == paths.Count - 1)
@@ -34,9 +33,8 @@ public class ItemPlot : MonoBehaviour
             speed /= 2;
         }
         Vector3 dir = paths[index].localPosition - plotPos.localPosition;
-        // Direction is per-axis sign, so diagonal moves travel at about 1.41 times speed and may
-        // overshoot the 0.005 threshold.
-        dir = new Vector2(dir.x == 0 ? 0 : (dir.x > 0 ? 1 : -1), dir.y == 0 ? 0 : (dir.y > 0 ? 1 : -1));
+        // A unit vector toward the point, so the move goes straight at speed in any direction.
+        dir = dir.normalized;
         yield return new WaitForSeconds(_delay);
         anim.SetTrigger("on");
         while ((plotPos.localPosition - paths[index].localPosition).sqrMagnitude > 0.005)
@@ -49,6 +47,8 @@ public class ItemPlot : MonoBehaviour
         yield return new WaitForSeconds(1);
         if (index == paths.Count - 1)
         {
+            // Full speed again for a replay.
+            speed *= 2;
             OnPlotComplete();
         }
     }

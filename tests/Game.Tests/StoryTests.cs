@@ -51,8 +51,12 @@ public class StoryTests : InGame
     {
         Continue(1);
         List<string> section = Section("lifajie");
+        // The dove's last point neither level nor diagonal from the first.
+        Transform dove = Chapter.curScene.transform.Find("dovePos");
+        Chapter.curScene.transform.Find("path1").localPosition = new Vector3(3, 1.5f, 0);
         Assert.False(Player.IsController);
         Assert.True(Until(() => Player.IsController, 12));
+        Assert.Equal(new Vector3(3, 1.5f, 0), dove.localPosition);
         Assert.False(Printed("sdk requestSdkGameProgressPoint(2, )"));
         // The exit is taken through its prompt rather than the Interact button.
         Play(section.Skip(1).TakeWhile(l => l != "tap Interact"));

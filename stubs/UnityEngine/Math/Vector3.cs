@@ -23,6 +23,7 @@ namespace UnityEngine
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 
         public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
+        public Vector3 normalized { get { return magnitude > 1e-5f ? this / magnitude : zero; } }
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
