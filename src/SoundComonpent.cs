@@ -22,8 +22,8 @@ public class SoundComonpent : GameFrameworkComponent
     public void PlayBGM(string key)
     {
         AudioClip clip = null;
-        // Compares with the assigned clip, not with whether it is playing.
-        if (audioSource.clip != null && audioSource.clip.name == key)
+        // Returns early only while that clip is playing, so a stopped one starts again.
+        if (audioSource.clip != null && audioSource.clip.name == key && audioSource.isPlaying)
         {
             return;
         }
@@ -79,7 +79,7 @@ public class SoundComonpent : GameFrameworkComponent
             }
             if (clip != null)
             {
-                DOTween.To(() => value, x => audioSource.volume = x, 1, 2);
+                DOTween.To(() => audioSource.volume, x => audioSource.volume = x, 1, 2);
                 audioSource.clip = clip;
                 audioSource.time = 0;
                 audioSource.Play();

@@ -18,7 +18,7 @@ public class TweenTests : Engine
     }
 
     [Fact]
-    public void StopBgmFadesFromFullOverTwoSecondsThenStops()
+    public void StopBgmFadesFromFullOverTwoSecondsThenStopsUntilPlayedAgain()
     {
         var sound = Sound();
         var source = sound.audioSource;
@@ -33,6 +33,9 @@ public class TweenTests : Engine
         Host.Run(1.1f);
         Assert.Equal(0f, source.volume);
         Assert.False(source.isPlaying);
+        sound.PlayBGM("a");
+        Assert.True(source.isPlaying);
+        Assert.Equal(1f, source.volume);
     }
 
     [Fact]
