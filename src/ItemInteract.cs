@@ -33,7 +33,7 @@ public class ItemInteract : Interact
     {
         if (!GameEntry.Player.controller.CanMove)
         {
-            act.gameObject.SetActive(false);
+            act?.gameObject.SetActive(false);
             return;
         }
 
@@ -43,7 +43,7 @@ public class ItemInteract : Interact
         }
         if (GameEntry.Chapters.curChapters.IsCurInteract(this))
         {
-            if (!act.gameObject.activeSelf)
+            if (act != null && !act.gameObject.activeSelf)
             {
                 act.gameObject.SetActive(true);
                 GameEntry.Chapters.curChapters.OnInteractEnter(this);
@@ -51,7 +51,7 @@ public class ItemInteract : Interact
         }
         else
         {
-            act.gameObject.SetActive(true);
+            act?.gameObject.SetActive(true);
             GameEntry.Chapters.curChapters.OnInteractEnter(this);
         }
     }

@@ -265,4 +265,28 @@ public class FrameLoopTests : InGame
         Assert.Null(chapter.curInteract);
         Assert.False(UIGame.inst.Interact.activeSelf);
     }
+
+    [Fact]
+    public void ItemWithoutAPromptCanBeStoodInWithAndWithoutControl()
+    {
+        var player = InControl();
+        ItemInteract item = null;
+        Host.Build(() =>
+        {
+            var go = Node("item9", Chapter.curScene.transform, typeof(BoxCollider2D), typeof(ItemInteract));
+            go.transform.localPosition = new Vector3(-7.5f, -1.2f, 0);
+            go.GetComponent<BoxCollider2D>().isTrigger = true;
+            go.GetComponent<BoxCollider2D>().size = new Vector2(1, 3);
+            item = go.GetComponent<ItemInteract>();
+            item.canInteract = true;
+        });
+        Program.Run(new[] { "stick", "1" });
+        Assert.True(Until(() => Chapter.curInteract == item, 3));
+        Program.Run(new[] { "stick", "0" });
+        Host.Run(0.2f);
+        player.CanController(false);
+        Host.Run(0.2f);
+        Assert.Same(item, Chapter.curInteract);
+        Assert.DoesNotContain(lines, l => l.StartsWith("error"));
+    }
 }
