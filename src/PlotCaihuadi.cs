@@ -63,7 +63,7 @@ public class PlotCaihuadi : ScenePlot
         isfollow = false;
         StopCoroutine(DogMove());
         StopCoroutine(BonusScene());
-        dogComonpent.StopMove();
+        dogComonpent?.StopMove();
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ public class PlotJiuloujie : ScenePlot
 
     private void OnDisable()
     {
-        dogComonpent.StopMove();
+        dogComonpent?.StopMove();
     }
 
     public override void OnPlot()
