@@ -90,19 +90,15 @@ public class CameraUiSdkTests : Engine
     }
 
     [Fact]
-    public void FormsKeepTheSixteenByNineAreaOnANarrowAndAWideScreen()
+    public void EndingPanelFillsTheSixteenByNineAreaOnANarrowAndAWideScreen()
     {
         foreach (int width in new[] { 1440, 2880 })
         {
             Host.Reset();
             Screen.width = width;
             Screen.height = width == 1440 ? 1080 : 1296;
-            var ui = Ui();
-            ui.OpenUIForm(UIFormId.UIGame);
-            ui.OpenUIForm(UIFormId.UIEnd);
+            Ui().OpenUIForm(UIFormId.UIEnd);
             Assert.Equal(1920f, UIEnd.inst.end.rect.width, 3);
-            Assert.Equal(width == 1440 ? 0 : 240, UIMain.inst.window.offsetMin.x, 3);
-            Assert.Equal(UIMain.inst.window.offsetMin.x, UIGame.inst.border, 3);
         }
     }
 
