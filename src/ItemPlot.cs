@@ -27,10 +27,12 @@ public class ItemPlot : MonoBehaviour
             yield break;
         }
         index++;
+        // The field keeps its value, so a replay starts at full speed.
+        float segmentSpeed = speed;
         //到终点时速度变慢
         if (index == paths.Count - 1)
         {
-            speed /= 2;
+            segmentSpeed = speed / 2;
         }
         Vector3 dir = paths[index].localPosition - plotPos.localPosition;
         // A unit vector toward the point, so the move goes straight at speed in any direction.
@@ -39,7 +41,7 @@ public class ItemPlot : MonoBehaviour
         anim.SetTrigger("on");
         while ((plotPos.localPosition - paths[index].localPosition).sqrMagnitude > 0.005)
         {
-            plotPos.localPosition += dir * speed * Time.deltaTime;
+            plotPos.localPosition += dir * segmentSpeed * Time.deltaTime;
             yield return null;
         }
         plotPos.localPosition = paths[index].localPosition;
@@ -47,8 +49,6 @@ public class ItemPlot : MonoBehaviour
         yield return new WaitForSeconds(1);
         if (index == paths.Count - 1)
         {
-            // Full speed again for a replay.
-            speed *= 2;
             OnPlotComplete();
         }
     }
