@@ -5,17 +5,17 @@ using UnityEngine;
 
 
 /// <summary>
-/// внутреннее состояние интов
+/// 存档数据
 /// </summary> 
 [Serializable]
 public class DataSave
 {
     /// <summary>
-    /// текущая сюжетная последовательность
+    /// 当前剧情点
     /// </summary>
     public int plotPonit;
     /// <summary>
-    /// текущая сцена
+    /// 当前场景
     /// </summary>
     public int curScene;
     /// <summary>
@@ -37,7 +37,7 @@ public class DataSave
     }
 
     /// <summary>
-    /// Нужно ли начинать сохранение?
+    /// 是否有存档
     /// </summary>
     public bool hasData
     {
@@ -122,7 +122,7 @@ public class DataSaveComponent : GameFrameworkComponent
 
 
     /// <summary>
-    /// Нужно ли начинать сохранение? 
+    /// 是否有存档
     /// </summary>
     public bool HasData()
     {

@@ -12,7 +12,7 @@ public class UtilsTableData
 
 
 
-    //стринг:стринг
+    //string:string
     public static Dictionary<string, string> GetStringStringDatasFromCache(string key)
     {
         var dic = new Dictionary<string, string>();
@@ -42,7 +42,7 @@ public class UtilsTableData
     }
 
 
-    //инт:инт
+    //int:int
     public static Dictionary<int, int> GetIntIntDatasFromCache(string key)
     {
         var dic = new Dictionary<int, int>();
@@ -68,7 +68,7 @@ public class UtilsTableData
         return dic;
     }
 
-    //инт:дабл
+    //int:double
     public static Dictionary<int, double> GetIntDoubleDatasFromCache(string key)
     {
         var dic = new Dictionary<int, double>();
@@ -93,7 +93,7 @@ public class UtilsTableData
     }
 
 
-    //инт:стрингt
+    //int:string
     public static Dictionary<int, string> GetIntStringDatasFromCache(string key)
     {
         var dic = new Dictionary<int, string>();
@@ -116,7 +116,7 @@ public class UtilsTableData
         return dic;
     }
 
-    //инт:лонг
+    //int:long
     public static Dictionary<int, long> GetIntLongDatasFromCache(string key)
     {
         var dic = new Dictionary<int, long>();

@@ -2,12 +2,12 @@ using System;
 using UnityEngine;
 using UnityEngine.Events;
 /// <summary>
-/// унити евент 
+/// Unity事件
 /// </summary>
 public class UtilsUnityEvent
 {
     /// <summary>
-	///ю стринг
+	/// 字符串参数的UnityEvent
 	/// </summary>
     [Serializable]
     public class UnityEventString : UnityEvent<string>
