@@ -14,7 +14,7 @@ public class CameraComponent:GameFrameworkComponent
     public CinemachineVirtualCamera cm;
     public CinemachineFramingTransposer transposer;
     public CinemachineConfiner confiner;
-    public CinemachineCollisionImpulseSource cmInpulse;
+    public CinemachineCollisionImpulseSource cmImpulse;
 
     public CinemachineVirtualCamera GetCamera()
     {
@@ -31,7 +31,7 @@ public class CameraComponent:GameFrameworkComponent
         cm = GameObject.Find("CM").GetComponent<CinemachineVirtualCamera>();
         transposer = cm.GetCinemachineComponent<CinemachineFramingTransposer>();
         confiner = cm.GetComponent<CinemachineConfiner>();
-        cmInpulse = cm.GetComponent<CinemachineCollisionImpulseSource>();
+        cmImpulse = cm.GetComponent<CinemachineCollisionImpulseSource>();
     }
     /// <summary>
     /// 移动摄像机
@@ -108,14 +108,14 @@ public class CameraComponent:GameFrameworkComponent
     {
         // The sustain time set here stays on the impulse definition and applies to later impulses
         // too.
-        cmInpulse.m_ImpulseDefinition.m_TimeEnvelope.m_SustainTime = duration;
-        cmInpulse.GenerateImpulse();
+        cmImpulse.m_ImpulseDefinition.m_TimeEnvelope.m_SustainTime = duration;
+        cmImpulse.GenerateImpulse();
     }
 
     //停止震动
     public void StopShake()
     {
-        cmInpulse.m_ImpulseDefinition.m_TimeEnvelope.m_SustainTime = 0;
+        cmImpulse.m_ImpulseDefinition.m_TimeEnvelope.m_SustainTime = 0;
     }
 
     public void SetDistance(int distance)

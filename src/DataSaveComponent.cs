@@ -31,9 +31,9 @@ public class DataSave
     /// <summary>
     /// 保存当前的步骤
     /// </summary>
-    public void SetPlotPoint(int _plotPonit)
+    public void SetPlotPoint(int _plotPoint)
     {
-        plotPonit = _plotPonit;
+        plotPonit = _plotPoint;
     }
 
     /// <summary>
@@ -59,7 +59,7 @@ public class DataSave
 public class DataSaveComponent : GameFrameworkComponent
 {
     [SerializeField]
-    public DataSave m_dateSave;
+    public DataSave m_dataSave;
 
     /// <summary>
     /// 从手机文件加载数据
@@ -76,18 +76,18 @@ public class DataSaveComponent : GameFrameworkComponent
             if (string.IsNullOrEmpty(player_data_json))
             {
 
-                m_dateSave = new DataSave();
+                m_dataSave = new DataSave();
                 throw new Exception("player_data is empty");
             }
 
             // If the JSON is malformed, FromJson throws, and the catch below resets to a new save.
-            m_dateSave = JsonUtility.FromJson<DataSave>(player_data_json);
+            m_dataSave = JsonUtility.FromJson<DataSave>(player_data_json);
         }
         catch (Exception e)
         {
             Debug.LogWarning("--------------LoadPlayer Exception--------" + e.Message);
 
-            m_dateSave = new DataSave();
+            m_dataSave = new DataSave();
         }
     }
 
@@ -97,11 +97,11 @@ public class DataSaveComponent : GameFrameworkComponent
     public void Save()
     {
         // Nothing is written until Load or NewGame has made a DataSave.
-        if (m_dateSave == null)
+        if (m_dataSave == null)
         {
             return;
         }
-        string player_data_json = JsonUtility.ToJson(m_dateSave);
+        string player_data_json = JsonUtility.ToJson(m_dataSave);
         Debug.Log("--------SavePlayer_data----------\n" + player_data_json);
 
         PlayerPrefs.SetString("PlayerData", player_data_json);
@@ -116,7 +116,7 @@ public class DataSaveComponent : GameFrameworkComponent
     /// </summary>
     public void NewGame()
     {
-        m_dateSave = new DataSave();
+        m_dataSave = new DataSave();
         Save();
     }
 
@@ -127,7 +127,7 @@ public class DataSaveComponent : GameFrameworkComponent
     public bool HasData()
     {
         // Throws if called before Load has run.
-        return m_dateSave.hasData;
+        return m_dataSave.hasData;
     }
 
     /// <summary>
@@ -135,7 +135,7 @@ public class DataSaveComponent : GameFrameworkComponent
     /// </summary>
     public void SetPlotPoint(int _plotPoint)
     {
-        m_dateSave.SetPlotPoint(_plotPoint);
+        m_dataSave.SetPlotPoint(_plotPoint);
         // Every change to the plot point is written to storage straight away.
         Save();
     }
@@ -144,7 +144,7 @@ public class DataSaveComponent : GameFrameworkComponent
     /// </summary>
     public int GetPlotPoint()
     {
-        return m_dateSave.plotPonit;
+        return m_dataSave.plotPonit;
     }
 
     /// <summary>

@@ -58,7 +58,7 @@ public class GameText : Text
     /// Rebuilds the text by appending the plain text before each match, then its replacement. With
     /// no matches, sb is left as it was.
     /// </summary>
-    public void MatchRegex(MatchCollection mc, ref StringBuilder sb, string sourceString, TagMatch quadData)
+    public void MatchRegex(MatchCollection mc, ref StringBuilder sb, string sourceString, TagMatch tagMatch)
     {
         var appendLength = 0;
         var sourceStringStartIndex = 0;
@@ -70,17 +70,17 @@ public class GameText : Text
         {
             var match = mc[i];
 
-            quadData.Match(match.Groups[1].Value, match.Groups[2].Value);
+            tagMatch.Match(match.Groups[1].Value, match.Groups[2].Value);
             var sourceStringS = sourceString.Substring(sourceStringStartIndex, match.Index - sourceStringStartIndex);
 
             sb.Append(sourceStringS);
             appendLength += sourceStringS.Length;
 
             // Start of the replacement in the output. In "ab{c:f00}x{/c}" it is 2.
-            quadData.SetStartIndex(appendLength);
+            tagMatch.SetStartIndex(appendLength);
 
-            sb.Append(quadData.PopulateText);
-            appendLength += quadData.PopulateText.Length;
+            sb.Append(tagMatch.PopulateText);
+            appendLength += tagMatch.PopulateText.Length;
 
             sourceStringStartIndex = match.Index + match.Length;
 

@@ -11,7 +11,7 @@ public class LoadResourcesComponent : GameFrameworkComponent
     /// Still loads through Resources. An empty path uses the name alone; ("UI", "Icon") loads
     /// "UI/Icon". Returns null if nothing is there.
     /// </summary>
-    public T AesstBundleLoad<T>(string path, string name) where T : UnityEngine.Object
+    public T AssetBundleLoad<T>(string path, string name) where T : UnityEngine.Object
     {
         return Resources.Load<T>((path != "" ? path + '/' : "") + name);
     }

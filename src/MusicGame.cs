@@ -22,11 +22,11 @@ public struct MusicClick
 	}
 
 	/// <summary>
-	/// Expects points sorted by creatTime; at most one note is spawned per call.
+	/// Expects points sorted by createTime; at most one note is spawned per call.
 	/// </summary>
 	public bool IsCreate(float times)
 	{
-		return index < points.Count && times >= points[index].creatTime;
+		return index < points.Count && times >= points[index].createTime;
 	}
 
 	public ClickPoint GetPoint()
@@ -40,7 +40,7 @@ public class ClickPoint
 	/// <summary>
 	/// 创建时间
 	/// </summary>
-	public float creatTime;
+	public float createTime;
 
 	/// <summary>
 	/// 到达判定时间
@@ -62,12 +62,12 @@ public class ClickPoint
 	/// </summary>
 	public int runway;
 
-	public ClickPoint(float _creatTime, float _dur, int _type, int _runway)
+	public ClickPoint(float _createTime, float _dur, int _type, int _runway)
 	{
-		creatTime = _creatTime;
+		createTime = _createTime;
 		dur = _dur;
 		// Arrival time at the hit zone equals spawn time plus travel duration.
-		pointTime = creatTime + dur;
+		pointTime = createTime + dur;
 		type = _type;
 		runway = _runway;
 	}
@@ -187,10 +187,10 @@ public class MusicGame : MiniGame
 
 					// A hit needs the top or bottom edge of the note inside the zone; a tapped
 					// note outside it is discarded as a failure.
-					BetweenNum num1 = new BetweenNum(leftArea.transform.position.y + leftArea.bounds.extents.y, leftArea.transform.position.y - leftArea.bounds.extents.y);
-					bool one = num1.IsBetween(leftItems[i].rt.position.y + leftItems[i].coll2D.bounds.extents.y);
-					bool two = num1.IsBetween(leftItems[i].rt.position.y - leftItems[i].coll2D.bounds.extents.y);
-					if (one || two)
+					BetweenNum area = new BetweenNum(leftArea.transform.position.y + leftArea.bounds.extents.y, leftArea.transform.position.y - leftArea.bounds.extents.y);
+					bool topIn = area.IsBetween(leftItems[i].rt.position.y + leftItems[i].coll2D.bounds.extents.y);
+					bool bottomIn = area.IsBetween(leftItems[i].rt.position.y - leftItems[i].coll2D.bounds.extents.y);
+					if (topIn || bottomIn)
 					{
 						// SuccessPoint removes from the list being looped over, so the element
 						// after it is skipped this tap.
@@ -213,10 +213,10 @@ public class MusicGame : MiniGame
 				if (rightItems[i].isMiss == true)
 					continue;
 
-				BetweenNum num1 = new BetweenNum(rightArea.transform.position.y + rightArea.bounds.extents.y, rightArea.transform.position.y - rightArea.bounds.extents.y);
-				bool one = num1.IsBetween(rightItems[i].rt.position.y + rightItems[i].coll2D.bounds.extents.y);
-				bool two = num1.IsBetween(rightItems[i].rt.position.y - rightItems[i].coll2D.bounds.extents.y);
-				if (one || two)
+				BetweenNum area = new BetweenNum(rightArea.transform.position.y + rightArea.bounds.extents.y, rightArea.transform.position.y - rightArea.bounds.extents.y);
+				bool topIn = area.IsBetween(rightItems[i].rt.position.y + rightItems[i].coll2D.bounds.extents.y);
+				bool bottomIn = area.IsBetween(rightItems[i].rt.position.y - rightItems[i].coll2D.bounds.extents.y);
+				if (topIn || bottomIn)
 				{
 					SuccessPoint(rightItems[i]);
 				}
@@ -230,8 +230,8 @@ public class MusicGame : MiniGame
 
 	public void OnComplete()
 	{
-		GameEntry.Pools.DestoryDifferentPools(PoolsType.music);
-		GameEntry.Pools.DestoryDifferentPools(PoolsType.eff);
+		GameEntry.Pools.DestroyDifferentPools(PoolsType.music);
+		GameEntry.Pools.DestroyDifferentPools(PoolsType.eff);
 		onComplete?.Invoke();
 	}
 
@@ -304,21 +304,21 @@ public class MusicGame : MiniGame
 
 		yield return new WaitForSeconds(3);
 
-		MusicPoint _pont = GameEntry.Pools.GetDifferentPools(PoolsType.music, "1", notesPre[0]).GetComponent<MusicPoint>();
-		_pont.rt.anchoredPosition = new Vector2(leftArea.transform.localPosition.x, down - _pont.rt.rect.height * _pont.rt.localScale.y / 2);
-		_pont.type = 1;
-		_pont.runWay = 1;
+		MusicPoint _note = GameEntry.Pools.GetDifferentPools(PoolsType.music, "1", notesPre[0]).GetComponent<MusicPoint>();
+		_note.rt.anchoredPosition = new Vector2(leftArea.transform.localPosition.x, down - _note.rt.rect.height * _note.rt.localScale.y / 2);
+		_note.type = 1;
+		_note.runWay = 1;
 		// Per-fixed-step speed that reaches the zone in 3 seconds: distance / (3 / 0.02) =
 		// distance / 150 at the default step.
-		_pont.speed = (-_pont.rt.anchoredPosition.y + leftArea.transform.localPosition.y) / (3 / Time.fixedDeltaTime);
-		leftItems.Add(_pont);
+		_note.speed = (-_note.rt.anchoredPosition.y + leftArea.transform.localPosition.y) / (3 / Time.fixedDeltaTime);
+		leftItems.Add(_note);
 
-		while (_pont.rt.anchoredPosition.y < leftArea.transform.localPosition.y)
+		while (_note.rt.anchoredPosition.y < leftArea.transform.localPosition.y)
 		{
 			yield return null;
 		}
 
-		_pont.speed = 0;
+		_note.speed = 0;
 		// Assumes the guide note is still first in the left list.
 		SuccessPoint(leftItems[0]);
 
@@ -335,14 +335,14 @@ public class MusicGame : MiniGame
 			if (musicClick.IsCreate(timeline))
 			{
 				ClickPoint _point = musicClick.GetPoint();
-				MusicPoint _pont = GameEntry.Pools.GetDifferentPools(PoolsType.music, _point.type.ToString(), notesPre[_point.type - 1]).GetComponent<MusicPoint>();
-				_pont.rt.anchoredPosition = new Vector2(_point.runway == 1 ? leftArea.transform.localPosition.x : rightArea.transform.localPosition.x, down - _pont.rt.rect.height * _pont.rt.localScale.y / 2);
-				_pont.type = _point.type;
+				MusicPoint _note = GameEntry.Pools.GetDifferentPools(PoolsType.music, _point.type.ToString(), notesPre[_point.type - 1]).GetComponent<MusicPoint>();
+				_note.rt.anchoredPosition = new Vector2(_point.runway == 1 ? leftArea.transform.localPosition.x : rightArea.transform.localPosition.x, down - _note.rt.rect.height * _note.rt.localScale.y / 2);
+				_note.type = _point.type;
 				// Distance is measured to the left zone's height for both lanes, so both zones
 				// must share the same y.
-				_pont.speed = (-_pont.rt.localPosition.y + leftArea.transform.localPosition.y) / (_point.dur / Time.fixedDeltaTime);
-				_pont.runWay = _point.runway;
-				(_point.runway == 1 ? leftItems : rightItems).Add(_pont);
+				_note.speed = (-_note.rt.localPosition.y + leftArea.transform.localPosition.y) / (_point.dur / Time.fixedDeltaTime);
+				_note.runWay = _point.runway;
+				(_point.runway == 1 ? leftItems : rightItems).Add(_note);
 			}
 
 			for (int i = 0; i < leftItems.Count; i++)

@@ -72,7 +72,7 @@ public class PlotCaihuadi : ScenePlot
     /// </summary>
     public override void OnPlot()
     {
-        exit.onExit = SetPoltPoint;
+        exit.onExit = SetPlotPoint;
         GameEntry.Sound.StopBGM();
 
         cm = GameEntry.CM.cm;

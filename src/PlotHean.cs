@@ -181,7 +181,7 @@ public class PlotHean : ScenePlot
                         StartCoroutine(DelayRun(5, () =>
                         {
                             GameEntry.Sound.StopBGM();
-                            SetPoltPoint();
+                            SetPlotPoint();
                             GameEntry.UI.OpenUIForm(UIFormId.UIEnd);
                         }));
                     };

@@ -18,7 +18,7 @@ public class PlotJiuloujie : ScenePlot
 
     public override void OnPlot()
     {
-        exit.onExit = SetPoltPoint;
+        exit.onExit = SetPlotPoint;
         GameEntry.Sound.PlayBGM("1");
         dogComonpent = GameEntry.Dog;
         dogComonpent.SetActive(true);

@@ -31,7 +31,7 @@ public class PlotLifadian : ScenePlot
 	public override void OnPlot()
 	{
 		// Leaving through this exit records the plot point, so the scene state can be restored.
-		exit.onExit = SetPoltPoint;
+		exit.onExit = SetPlotPoint;
 		GameEntry.Dog.SetActive(true);
 		GameEntry.Dog.SetPos(new Vector3(-1.7f, -0.8f, 0));
 		GameEntry.Dog.SetRb2dType(RigidbodyType2D.Dynamic);
@@ -163,9 +163,9 @@ public class PlotLifadian : ScenePlot
 		list.Add(new ClickPoint(32.7f, 2.0f, 9, 2));
 		list.Add(new ClickPoint(34.72f, 2.0f, 5, 2));
 		list.Add(new ClickPoint(37.05f, 2.0f, 6, 2));
-		MusicClick material = new MusicClick(list);
+		MusicClick musicClick = new MusicClick(list);
 		//剧情内设置开始和结束时间
-		game.OnStart(material, 14f, 41.0f);
+		game.OnStart(musicClick, 14f, 41.0f);
 		game.bg.Find("bg1").GetComponent<Image>().DOFade(1, 0.5f);
 		game.bg.Find("bg2").GetComponent<Image>().DOFade(1, 0.5f).SetDelay(0.5f);
 		game.bg.Find("bg3").GetComponent<Image>().DOFade(1, 0.5f).SetDelay(1.0f);

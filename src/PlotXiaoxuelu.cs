@@ -33,7 +33,7 @@ public class PlotXiaoxuelu : ScenePlot
     }
     public override void OnPlot()
     {
-        exit.onExit = SetPoltPoint;
+        exit.onExit = SetPlotPoint;
         GameEntry.Sound.PlayBGM("1");
         girl = GameEntry.Chapters.curChapters.GetRoleController(RoleID.lili);
         muxi = GameEntry.Chapters.curChapters.GetRoleController(RoleID.muxi);

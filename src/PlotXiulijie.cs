@@ -16,7 +16,7 @@ public class PlotXiulijie : ScenePlot
     }
     public override void OnPlot()
     {
-        exit.onExit = SetPoltPoint;
+        exit.onExit = SetPlotPoint;
         GameEntry.Sound.PlayBGM("1");
         dogComonpent = GameEntry.Dog;
         dogComonpent.SetActive(true);

@@ -123,11 +123,11 @@ public class PoolsComponent : GameFrameworkComponent
     /// Destroys every object and removes the entry, so AddDifferentPools can register the type
     /// again.
     /// </summary>
-    public void DestoryDifferentPools(PoolsType type)
+    public void DestroyDifferentPools(PoolsType type)
     {
         if (differentPools.ContainsKey(type))
         {
-            differentPools[type].DestoryPools();
+            differentPools[type].DestroyPools();
             differentPools.Remove(type);
         }
     }

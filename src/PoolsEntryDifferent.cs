@@ -76,11 +76,11 @@ public class PoolsEntryDifferent
             {
                 idles.Add(item.Key, new List<Transform>());
             }
-            foreach (var t1 in item.Value)
+            foreach (var trans in item.Value)
             {
-                idles[item.Key].Add(t1);
-                t1.SetParent(idlesTs);
-                UtilsGameObject.SetActive(t1, false);
+                idles[item.Key].Add(trans);
+                trans.SetParent(idlesTs);
+                UtilsGameObject.SetActive(trans, false);
             }
         }
         pools = new Dictionary<string, List<Transform>>();
@@ -89,20 +89,20 @@ public class PoolsEntryDifferent
     /// <summary>
     /// Destroy is deferred to the end of the frame, but the lists are cleared at once.
     /// </summary>
-    public void DestoryPools()
+    public void DestroyPools()
     {
         foreach (var item in pools)
         {
-            foreach (var item2 in item.Value)
+            foreach (var trans in item.Value)
             {
-                GameObject.Destroy(item2.gameObject);
+                GameObject.Destroy(trans.gameObject);
             }
         }
         foreach (var item in idles)
         {
-            foreach (var item2 in item.Value)
+            foreach (var trans in item.Value)
             {
-                GameObject.Destroy(item2.gameObject);
+                GameObject.Destroy(trans.gameObject);
             }
         }
         pools = new Dictionary<string, List<Transform>>();

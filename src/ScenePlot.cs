@@ -28,7 +28,7 @@ public class ScenePlot : MonoBehaviour
         yield return _action;
     }
 
-    public void SetPoltPoint()
+    public void SetPlotPoint()
     {
         GameEntry.Chapters.curChapters.chaptersPlot.OnPlotComplete();
     }

@@ -100,7 +100,7 @@ public class UIComponent : GameFrameworkComponent
     /// <summary>
     /// Expects at least one pushed form. Removes the top and resumes the form beneath it.
     /// </summary>
-    public void Popanel()
+    public void PopPanel()
     {
         if (UIStack == null)
             return;

@@ -70,7 +70,7 @@ public class UIFormLogic : MonoBehaviour
     public virtual void OnHide(bool instantly = false)
     {
         // Pops the top of the stack, so this form should be the current top.
-        UI.Popanel();
+        UI.PopPanel();
         uIView.Hide(instantly);
     }
 

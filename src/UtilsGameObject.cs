@@ -98,7 +98,7 @@ public class UtilsGameObject
     /// <typeparam name="T"></typeparam>
     /// <param name="go"></param>
     /// <returns></returns>
-    public static T MayComponent<T>(GameObject go) where T : Component
+    public static T GetOrAddComponent<T>(GameObject go) where T : Component
     {
         // Returns the existing component or adds one. A null object gives null.
         if (go != null)

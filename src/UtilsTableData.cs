@@ -7,8 +7,8 @@ using UnityEngine;
 /// </summary>
 public class UtilsTableData
 {
-    static char[] token1 = { '|' };
-    static char[] token2 = { ',' };
+    static char[] entrySeparator = { '|' };
+    static char[] pairSeparator = { ',' };
 
 
 
@@ -20,16 +20,16 @@ public class UtilsTableData
             return dic;
         // A missing key reads as "", which splits into one empty piece, so the dictionary comes
         // back empty.
-        string[] b = PlayerPrefs.GetString(key, "").Split(token1);
-        int len = b.Length;
+        string[] entries = PlayerPrefs.GetString(key, "").Split(entrySeparator);
+        int len = entries.Length;
         // The save format puts a '|' after every entry, so the last piece after Split is always
         // empty and is skipped by its index. For example "1,2|3,4|" splits into "1,2", "3,4" and
         // "".
-        b.ListDoSomething((s, ind) =>
+        entries.ListDoSomething((s, ind) =>
         {
             if (ind != len - 1)
             {
-                string[] kv = s.Split(token2);
+                string[] kv = s.Split(pairSeparator);
                 if (kv.Length >= 2)
                 {
                     // Add throws on a repeated key, unlike the int readers below, which keep the
@@ -48,19 +48,19 @@ public class UtilsTableData
         var dic = new Dictionary<int, int>();
         if (key == null)
             return dic;
-        string[] b = PlayerPrefs.GetString(key, "").Split(token1);
-        int len = b.Length;
-        b.ListDoSomething((s, ind) =>
+        string[] entries = PlayerPrefs.GetString(key, "").Split(entrySeparator);
+        int len = entries.Length;
+        entries.ListDoSomething((s, ind) =>
         {
             if (ind != len - 1)
             {
-                string[] ss2 = s.Split(token2);
-                if (ss2.Length >= 2)
+                string[] kv = s.Split(pairSeparator);
+                if (kv.Length >= 2)
                 {
                     // A key or value that does not parse becomes 0, so bad entries can overwrite
                     // the entry for key 0.
-                    int k = 0; int.TryParse(ss2[0], out k);
-                    int v = 0; int.TryParse(ss2[1], out v);
+                    int k = 0; int.TryParse(kv[0], out k);
+                    int v = 0; int.TryParse(kv[1], out v);
                     dic[k] = v;
                 }
             }
@@ -74,17 +74,17 @@ public class UtilsTableData
         var dic = new Dictionary<int, double>();
         if (key == null)
             return dic;
-        string[] b = PlayerPrefs.GetString(key, "").Split(token1);
-        int len = b.Length;
-        b.ListDoSomething((s, ind) =>
+        string[] entries = PlayerPrefs.GetString(key, "").Split(entrySeparator);
+        int len = entries.Length;
+        entries.ListDoSomething((s, ind) =>
         {
             if (ind != len - 1)
             {
-                string[] ss2 = s.Split(token2);
-                if (ss2.Length >= 2)
+                string[] kv = s.Split(pairSeparator);
+                if (kv.Length >= 2)
                 {
-                    int k = 0; int.TryParse(ss2[0], out k);
-                    double v = 0; double.TryParse(ss2[1], out v);
+                    int k = 0; int.TryParse(kv[0], out k);
+                    double v = 0; double.TryParse(kv[1], out v);
                     dic[k] = v;
                 }
             }
@@ -99,17 +99,17 @@ public class UtilsTableData
         var dic = new Dictionary<int, string>();
         if (key == null)
             return dic;
-        string[] b = PlayerPrefs.GetString(key, "").Split(token1);
-        int len = b.Length;
-        b.ListDoSomething((s, ind) =>
+        string[] entries = PlayerPrefs.GetString(key, "").Split(entrySeparator);
+        int len = entries.Length;
+        entries.ListDoSomething((s, ind) =>
         {
             if (ind != len - 1)
             {
-                string[] ss2 = s.Split(token2);
-                if (ss2.Length >= 2)
+                string[] kv = s.Split(pairSeparator);
+                if (kv.Length >= 2)
                 {
-                    int k = 0; int.TryParse(ss2[0], out k);
-                    dic[k] = ss2[1];
+                    int k = 0; int.TryParse(kv[0], out k);
+                    dic[k] = kv[1];
                 }
             }
         });
@@ -122,17 +122,17 @@ public class UtilsTableData
         var dic = new Dictionary<int, long>();
         if (key == null)
             return dic;
-        string[] b = PlayerPrefs.GetString(key, "").Split(token1);
-        int len = b.Length;
-        b.ListDoSomething((s, ind) =>
+        string[] entries = PlayerPrefs.GetString(key, "").Split(entrySeparator);
+        int len = entries.Length;
+        entries.ListDoSomething((s, ind) =>
         {
             if (ind != len - 1)
             {
-                string[] ss2 = s.Split(token2);
-                if (ss2.Length >= 2)
+                string[] kv = s.Split(pairSeparator);
+                if (kv.Length >= 2)
                 {
-                    int k = 0; int.TryParse(ss2[0], out k);
-                    long v = 0; long.TryParse(ss2[1], out v);
+                    int k = 0; int.TryParse(kv[0], out k);
+                    long v = 0; long.TryParse(kv[1], out v);
                     dic[k] = v;
                 }
             }
@@ -160,9 +160,9 @@ public class UtilsTableData
         var list = new List<int>();
         if (key == null)
             return list;
-        string[] b = PlayerPrefs.GetString(key, "").Split(token1);
-        int len = b.Length;
-        b.ListDoSomething((s, ind) =>
+        string[] entries = PlayerPrefs.GetString(key, "").Split(entrySeparator);
+        int len = entries.Length;
+        entries.ListDoSomething((s, ind) =>
         {
             if (ind != len - 1)
             {
@@ -181,9 +181,9 @@ public class UtilsTableData
         var list = new List<long>();
         if (key == null)
             return list;
-        string[] b = PlayerPrefs.GetString(key, "").Split(token1);
-        int len = b.Length;
-        b.ListDoSomething((s, ind) =>
+        string[] entries = PlayerPrefs.GetString(key, "").Split(entrySeparator);
+        int len = entries.Length;
+        entries.ListDoSomething((s, ind) =>
         {
             if (ind != len - 1)
             {

@@ -106,7 +106,7 @@ public class CameraUiSdkTests : Engine
     public void FormOnTopPausesTheFormBelowUntilItCloses()
     {
         var ui = Ui();
-        ui.Popanel();
+        ui.PopPanel();
         ui.OpenUIForm(UIFormId.UIEnd);
         UIFormLogic below = ui.GetUIForm(UIFormId.UIEnd);
         var top = World.Ui(ui.transform, "Dialog", typeof(UIView), typeof(UIFormLogic)).GetComponent<UIFormLogic>();

@@ -58,7 +58,7 @@ public class ToolTests : Engine
 
         pools.AddDifferentPools(PoolsType.eff, inUse, idle);
         var hit = pools.GetDifferentPools(PoolsType.eff, "hit", prefab.transform);
-        pools.DestoryDifferentPools(PoolsType.eff);
+        pools.DestroyDifferentPools(PoolsType.eff);
         Assert.False(pools.HasDifferentPools(PoolsType.eff));
         Host.Frame();
         Assert.True(hit == null);

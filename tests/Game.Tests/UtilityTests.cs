@@ -85,8 +85,8 @@ public class UtilityTests : Engine
         Assert.Equal(Vector3.one, button.transform.localScale);
         Assert.Equal(5, button.layer);
         Assert.Equal("Canvas/Panel/Button", UtilsGameObject.GetScenePath(button));
-        var image = UtilsGameObject.MayComponent<Image>(button);
-        Assert.Same(image, UtilsGameObject.MayComponent<Image>(button));
+        var image = UtilsGameObject.GetOrAddComponent<Image>(button);
+        Assert.Same(image, UtilsGameObject.GetOrAddComponent<Image>(button));
         Assert.Null(UtilsGameObject.Clone(null));
     }
 
@@ -101,7 +101,7 @@ public class UtilityTests : Engine
     public void EventsPassTheirArguments()
     {
         string got = null;
-        UtilsEvent.Excute((a, b) => got = a + b, "lili", 7);
+        UtilsEvent.Execute((a, b) => got = a + b, "lili", 7);
         Assert.Equal("lili7", got);
     }
 }
