@@ -15,7 +15,7 @@ public class ChaptersComonpent : GameFrameworkComponent {
 
     public void StartChapters(string key)
     {
-        var tf = null as Transform;
+        Transform tf = null;
         // A chapter that was already loaded is shown again. Otherwise it is instantiated from
         // Resources at "Chapter/Chapter" + key.
         if(chaptersList.ContainsKey(key)){

@@ -47,7 +47,7 @@ public class MonstersHp : MonoBehaviour
 		{
 			hp = _num;
 		}
-		hplabel.DOFillAmount((float)_num / (float)maxHp, 1).SetEase(Ease.Linear).OnUpdate(() =>
+		hplabel.DOFillAmount((float)_num / maxHp, 1).SetEase(Ease.Linear).OnUpdate(() =>
 		{
 			if (hplabel.fillAmount > 0.6)
 			{

@@ -170,9 +170,6 @@ public class MusicGame : MiniGame
 		if (timeline < startTime)
 			return;
 
-		ContactFilter2D contactFilter2D = new ContactFilter2D();
-		contactFilter2D.useTriggers = true;
-
 		if (leftRight == 0)
 		{
 			if (leftItems.Count > 0)

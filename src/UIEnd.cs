@@ -17,14 +17,11 @@ public class UIEnd : UIEndComponent
     {
         _inst = this;
         base.OnInit();
-        
-        float offset = 0;
-        if ((float) Screen.width / (float) Screen.height >= 1920 / 1080.0f)
+        if ((float)Screen.width / Screen.height >= 1920 / 1080.0f)
         {
             // Width in 1080-high reference units that spills past 16:9 on each side; a 2400x1080
             // screen gives (2400-1920)/2 = 240.
             border = (Screen.width - 1920 *  Screen.height / 1080.0f) / 2.0f * 1080/Screen.height;
-            border -= offset;
             this.LeftBorder.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal,border);
             this.RightBorder.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal,border);
         }

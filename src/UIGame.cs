@@ -27,8 +27,6 @@ public class UIGame : UIGameComponent
     {
         _inst = this;
         base.OnInit();
-        
-        float offset = 0;
 
         // The joystick area and the joystick's activated flag are switched together from the
         // GameEntry setting.
@@ -43,10 +41,9 @@ public class UIGame : UIGameComponent
             Joystick.GetComponent<ETCJoystick>().activated = false;
         }
         
-        if ((float) Screen.width / (float) Screen.height >= 1920 / 1080.0f)
+        if ((float)Screen.width / Screen.height >= 1920 / 1080.0f)
         {
             border = (Screen.width - 1920 *  Screen.height / 1080.0f) / 2.0f * 1080/Screen.height;
-            border -= offset;
             this.LeftBorder.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal,border);
             this.RightBorder.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal,border);
             // On wide screens the joystick area moves right by the side border and the interact

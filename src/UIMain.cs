@@ -19,13 +19,10 @@ public class UIMain : UIMainComponent
     {
         _inst = this;
         base.OnInit();
-        
-        float offset = 0;
 
-        if ((float) Screen.width / (float) Screen.height >= 1920 / 1080.0f)
+        if ((float)Screen.width / Screen.height >= 1920 / 1080.0f)
         {
             border = (Screen.width - 1920 *  Screen.height / 1080.0f) / 2.0f * 1080/Screen.height;
-            border -= offset;
             this.LeftBorder.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal,border);
             this.RightBorder.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal,border);
         }

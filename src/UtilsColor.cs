@@ -14,8 +14,7 @@ public class UtilsColor
         var i_color = int.Parse(color, NumberStyles.AllowHexSpecifier);
         var f = 255f;
         var blue = 0xff & i_color;
-        var g1 = 0xff00 & i_color;
-        var g = g1 >> 8;
+        var g = (0xff00 & i_color) >> 8;
         return new Color(((0xff0000 & i_color) >> 16) / f, g / f, blue / f, alpha / f);
     }
 }
